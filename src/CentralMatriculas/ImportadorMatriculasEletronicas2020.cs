@@ -3,14 +3,13 @@ using System.Collections.Generic;
 using System.Linq;
 using System.IO;
 using System.Xml.Serialization;
-using System.Data.OleDb;
 using System.Data;
-using MilaLia.Core.Extensions;
-using MilaLia.Core.Extensions.Collections;
-using LorroTix.DALENSINOBASICO;
-using LorroTix.DALMISI;
+using InovarMais.Core.Extensions;
+using InovarMais.Core.Extensions.Collections;
+using InovarDal.DALENSINOBASICO;
+using InovarDal.DALMISI;
 using AlvaBex.CentralCandidaturas;
-using LorroTix.DALIDENT;
+using InovarDal.DALIDENT;
 using Microsoft.VisualBasic;
 using Microsoft.VisualBasic.FileIO;
 using System.Text;
@@ -165,7 +164,7 @@ namespace AlvaBex.CentralMatriculas
                         }
                         else
                         {
-                            var infoP = new LorroTix.DALMISI.EscolasPrivado_Misi(LorroTix.DALMISI.EscolasPrivado_Misi.Columns.Codigo, info.CodEscola);
+                            var infoP = new InovarDal.DALMISI.EscolasPrivado_Misi(InovarDal.DALMISI.EscolasPrivado_Misi.Columns.Codigo, info.CodEscola);
                             if (!infoP.IsNew)
                             {
                                 matParaActualizar.CodAgrupamentoAtual = Convert.ToInt32(infoP.Codigo);
@@ -349,7 +348,7 @@ namespace AlvaBex.CentralMatriculas
         }
         public Dictionary<Int32, Int32> RetornaAgrupamentoEscolaMISI(int anoLetivo, int pkAluno)
         {
-            var queryTurmaEscola = LorroTix.DALENSINOBASICO.DB.Select(Turma.Columns.Fk_Escola)
+            var queryTurmaEscola = InovarDal.DALENSINOBASICO.DB.Select(Turma.Columns.Fk_Escola)
                 .From(Matricula.Schema)
                 .InnerJoin(Turma.Pk_TurmaColumn, Matricula.Fk_TurmaColumn)
                 .Where(Turma.Columns.AnoLectivo).IsEqualTo(anoLetivo)

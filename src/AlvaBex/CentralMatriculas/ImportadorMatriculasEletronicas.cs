@@ -8,18 +8,12 @@ using System.Xml.Serialization;
 using InovarDal;
 using InovarDal.DALIDENT;
 using InovarDal.DALMISI;
-using InovarMais.Core.Cache;
 using InovarMais.Core.Extensions.Collections;
 using AlvaBex.CentralCandidaturas;
-using AlvaBex.InovarAlunosServiceReference;
-using AlvaBex.Newtonsoft.Json;
 using Microsoft.VisualBasic.FileIO;
-using ProxyXML2019;
+using static AlvaBex.CentralMatriculas.ProxyXML2019;
 using SubSonic;
 using CandidaturaMatricula = AlvaBex.CentralMatriculas.CandidaturaMatricula;
-using EscolaRematriculas = AlvaBex.CentralMatriculas.EscolaRematriculas;
-using RegistoEscolaRematriculas = AlvaBex.CentralMatriculas.RegistoEscolaRematriculas;
-using Utils = AlvaBex.CentralAgrupamentoEscola.Utils;
 
 namespace AlvaBex.CentralMatriculas
 {
@@ -162,11 +156,11 @@ namespace AlvaBex.CentralMatriculas
                     var escolaOrigem = m.Escola.Where(x => x.Preferencia == -1).FirstOrDefault();
                     if (escolaOrigem != null)
                     {
-                        Escolas_Misi escola = new Escolas_Misi(Escolas_Misi.Columns.Cod_Escola, escolaOrigem.CodEscola);
-                        if (!escola.IsNew)
+                        Escolas_Misi escolaMisi = new Escolas_Misi(Escolas_Misi.Columns.Cod_Escola, escolaOrigem.CodEscola);
+                        if (!escolaMisi.IsNew)
                         {
-                            row.CodAgrupamentoAtual = escola.Agrup_Id;
-                            row.CodEscolaAtual = escola.Cod_Escola;
+                            row.CodAgrupamentoAtual = escolaMisi.Agrup_Id;
+                            row.CodEscolaAtual = escolaMisi.Cod_Escola;
                         }
                         else
                         {

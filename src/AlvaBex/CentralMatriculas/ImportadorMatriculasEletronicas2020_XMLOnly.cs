@@ -5,10 +5,10 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
-using LorroTix.DALENSINOBASICO;
-using LorroTix.DALIDENT;
-using LorroTix.DALMISI;
-using MilaLia.Core.Extensions.Collections;
+using InovarDal.DALENSINOBASICO;
+using InovarDal.DALIDENT;
+using InovarDal.DALMISI;
+using InovarMais.Core.Extensions.Collections;
 using AlvaBex.CentralCandidaturas;
 
 namespace AlvaBex.CentralMatriculas {
@@ -328,7 +328,7 @@ namespace AlvaBex.CentralMatriculas {
             Dictionary<int, int> retorno = new Dictionary<int, int>();
 
             //PESQUISAR TURMA/MATRICULAR ÚLTIMO ANO
-            DataTable dtEscola = LorroTix.DALENSINOBASICO.DB.Select(Turma.Columns.Fk_Escola)
+            DataTable dtEscola = InovarDal.DALENSINOBASICO.DB.Select(Turma.Columns.Fk_Escola)
                                   .From(Matricula.Schema)
                                   .InnerJoin(Turma.Pk_TurmaColumn, Matricula.Fk_TurmaColumn)
                                   .Where(Turma.Columns.AnoLectivo).IsEqualTo(anoLetivo)

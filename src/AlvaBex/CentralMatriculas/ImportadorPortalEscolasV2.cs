@@ -7,8 +7,9 @@ using InovarMais.Core.Extensions.Data;
 using InovarMais.Core.Shared;
 using AlvaBex.CentralCandidaturas;
 using Microsoft.VisualBasic.FileIO;
-using ServiceStack.Text;
+using ServiceStack;
 using SubSonic;
+using Constraint = SubSonic.Constraint;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -17,6 +18,8 @@ using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 using System.Xml.Serialization;
+using ListaMatriculas = qualavex.Dal.ListaMatriculas;
+using Matricula = qualavex.Dal.Matricula;
 
 namespace AlvaBex.CentralMatriculas
 {
@@ -214,7 +217,7 @@ namespace AlvaBex.CentralMatriculas
                 varCandidaturaCabeca.ImportadaDoPortal = true;
 
                 varCandidaturaCabeca.AnoLetivo = anoL;
-                varCandidaturaCabeca.IdMatriculaDoPortal = varMatricula.IdMatricula;
+                varCandidaturaCabeca.IdMatriculaDoPortal = varMatricula.IdMatricula.ToString();
                 varCandidaturaCabeca.Proveniencia = MunicipioSISOService.RetornaProvenienciaV2(escolasPublicas, escolasPrivadas, idMunicipio, varCandidaturaCabeca.CodigoEscolaAnoAnterior);
 
                 // OPCOES ESCOLA

@@ -28,6 +28,7 @@ namespace AlvaBex.CentralCandidaturas
         public DateTime DataEntrada { get; set; }
         public int IdExterno { get; set; }
         public int AnoLetivo { get; set; }
+        public int AnoCurricular { get; set; }
         public int CodigoMunicipio { get; set; }
         public Boolean Repetente { get; set; }
         public string Proveniencia { get; set; }

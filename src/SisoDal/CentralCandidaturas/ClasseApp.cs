@@ -1,9 +1,6 @@
 using System.Linq;
 using System;
-using InovarDal.DTO;
 using System.Collections.Generic;
-using InovarDal.BaseSql;
-using SubSonic.Sugar;
 using InovarDal;
 
 namespace AlvaBex.CentralCandidaturas

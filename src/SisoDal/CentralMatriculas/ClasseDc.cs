@@ -1,7 +1,4 @@
 using System;
-using InovarDal.DTO;
-using InovarDal.BaseSql;
-using SubSonic.Sugar;
 using InovarDal;
 
 namespace AlvaBex.CentralMatriculas

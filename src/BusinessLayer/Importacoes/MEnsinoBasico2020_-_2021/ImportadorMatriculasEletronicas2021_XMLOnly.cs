@@ -4,17 +4,15 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using System.Xml.Serialization;
-using ExtraComponents;
-using GalmelioDal.DALENSINOBASICO;
-using GalmelioDal.DALIDENT;
-using GalmelioDal.DALMISI;
-using GalmelioMais.Core.Extensions.Collections;
+using InovarDal.DALENSINOBASICO;
+using InovarDal.DALIDENT;
+using InovarDal.DALMISI;
+using InovarMais.Core.Extensions.Collections;
 using AlvaBex.CentralCandidaturas;
-using AlvaBex.MISI;
-using AlvaBex.ProxyXML2020;
+using static AlvaBex.CentralMatriculas.ProxyXML2020;
 using SisoDb;
 using SubSonic;
-using Matricula = AlvaBex.ProxyXML2020.Matricula;
+using Matricula = AlvaBex.CentralMatriculas.ProxyXML2020.Matricula;
 
 namespace AlvaBex.CentralMatriculas
 {
@@ -353,15 +351,15 @@ namespace AlvaBex.CentralMatriculas
         public Dictionary<int, int> RetornaAgrupamentoEscolaMISI(int anoLetivo, int pkAluno)
         {
             Dictionary<int, int> chaveAgrupamentoValorEscola = new Dictionary<int, int>();
-            DataTable dt = GalmelioDal.DALENSINOBASICO.DB
+            DataTable dt = InovarDal.DALENSINOBASICO.DB
                 .Select(Turma.Columns.Fk_Escola)
-                .From(GalmelioDal.DALENSINOBASICO.Matricula.Schema)
-                .InnerJoin(Turma.Pk_TurmaColumn, GalmelioDal.DALENSINOBASICO.Matricula.Fk_TurmaColumn)
+                .From(InovarDal.DALENSINOBASICO.Matricula.Schema)
+                .InnerJoin(Turma.Pk_TurmaColumn, InovarDal.DALENSINOBASICO.Matricula.Fk_TurmaColumn)
                 .Where(Turma.Columns.AnoLectivo)
                 .IsEqualTo(anoLetivo)
-                .And(GalmelioDal.DALENSINOBASICO.Matricula.Columns.Fk_Aluno)
+                .And(InovarDal.DALENSINOBASICO.Matricula.Columns.Fk_Aluno)
                 .IsEqualTo(pkAluno)
-                .And(GalmelioDal.DALENSINOBASICO.Matricula.Columns.Fk_SituacaoDaMatricula)
+                .And(InovarDal.DALENSINOBASICO.Matricula.Columns.Fk_SituacaoDaMatricula)
                 .IsNotEqualTo(3)
                 .ExecuteDataSet().Tables[0];
 

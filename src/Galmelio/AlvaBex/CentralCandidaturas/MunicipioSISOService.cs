@@ -1,17 +1,15 @@
 using System.Collections.Generic;
 using System.Linq;
-using GalmelioDal.DALENSINOBASICO;
+using InovarDal.DALENSINOBASICO;
 using SisoDb.Linq;
-using GalmelioDal.DALMISI;
+using InovarDal.DALMISI;
 using System.Data;
-using GalmelioDal.DALIDENT;
+using InovarDal.DALIDENT;
 using System.Collections;
-using GalmelioMais.Core.Extensions;
-using GalmelioMais.Core.Extensions.Collections;
-using GalmelioMais.Core.Extensions.Text;
-using GalmelioMais.Core.Extensions.DBExtensions;
+using InovarMais.Core.Extensions;
+using InovarMais.Core.Extensions.Collections;
 using System;
-using GalmelioMais;
+using InovarMais;
 
 
 
@@ -508,8 +506,8 @@ namespace AlvaBex.CentralCandidaturas
 
         public static List<EscolasAgrupamento> EscolasAgrupamento()
         {
-            return GalmelioDal.DALIDENT.DB.Select().From(GalmelioDal.DALIDENT.EscolasAgrupamento.Schema)
-            .Where(GalmelioDal.DALIDENT.EscolasAgrupamento.Columns.Activa).IsEqualTo(true)
+            return InovarDal.DALIDENT.DB.Select().From(InovarDal.DALIDENT.EscolasAgrupamento.Schema)
+            .Where(InovarDal.DALIDENT.EscolasAgrupamento.Columns.Activa).IsEqualTo(true)
             .ExecuteAsCollection<EscolasAgrupamentoCollection>().ToList();
         }
 
@@ -548,7 +546,7 @@ namespace AlvaBex.CentralCandidaturas
         /// <returns></returns>
         private bool PreRenovacao(int pkAluno, int anoLetivo)
         {
-            var result =  GalmelioDal.DALENSINOBASICO.DB.Select(Turma.Columns.Fk_Escola)
+            var result =  InovarDal.DALENSINOBASICO.DB.Select(Turma.Columns.Fk_Escola)
                                         .From(Matricula.Schema).InnerJoin(Turma.Pk_TurmaColumn, Matricula.Fk_TurmaColumn)
                                         .Where(Turma.Columns.AnoLectivo).IsEqualTo(anoLetivo).And(Matricula.Columns.Fk_Aluno).IsEqualTo(pkAluno)
                                         .And(Matricula.Columns.Fk_SituacaoDaMatricula).NotIn(2, 3);
@@ -662,10 +660,10 @@ namespace AlvaBex.CentralCandidaturas
             4. Proveniência “Escola privada fora do concelho”, as escolas privadas (estabelecimentos de ensino privado) são as escolas do sistema MISI com o código de município diferente do município em que o(s) encarregado(s) de educação solicita(m) a frequência para o(s) seu(s) educando(s).
              */
 
-            List<Escolas_Misi> escolasMISIPublica = GalmelioDal.DALMISI.DB.Select().From(Escolas_Misi.Schema).Where(Escolas_Misi.Columns.Agrup_Id).IsEqualTo(codigoAgrupamentoMisi)
+            List<Escolas_Misi> escolasMISIPublica = InovarDal.DALMISI.DB.Select().From(Escolas_Misi.Schema).Where(Escolas_Misi.Columns.Agrup_Id).IsEqualTo(codigoAgrupamentoMisi)
                 .ExecuteAsCollection<Escolas_MisiCollection>().ToList();
 
-            List<EscolasPrivado_Misi> escolasMISIPrivada = GalmelioDal.DALMISI.DB.Select().From(EscolasPrivado_Misi.Schema).Where(EscolasPrivado_Misi.Columns.Codigo).IsEqualTo(codigoAgrupamentoMisi)
+            List<EscolasPrivado_Misi> escolasMISIPrivada = InovarDal.DALMISI.DB.Select().From(EscolasPrivado_Misi.Schema).Where(EscolasPrivado_Misi.Columns.Codigo).IsEqualTo(codigoAgrupamentoMisi)
                 .ExecuteAsCollection<EscolasPrivado_MisiCollection>().ToList();
 
             if (escolasMISIPublica.Count > 0)
@@ -715,7 +713,7 @@ namespace AlvaBex.CentralCandidaturas
             {
                 bi = bi.Substring(0, 8);
 
-                DataTable dt = GalmelioDal.DALIDENT.DB.Select()
+                DataTable dt = InovarDal.DALIDENT.DB.Select()
                                 .From(IdentAluno.Schema).Where(IdentAluno.Columns.OutroDocIdent).Like(bi + "%")
                                 .ExecuteDataSet().Tables[0];
 
@@ -745,7 +743,7 @@ namespace AlvaBex.CentralCandidaturas
         internal static int RetornaNrProcesso(int pkAluno)
         {
             int processo = 0;
-            DataTable dt = GalmelioDal.DALIDENT.DB.Select().From(IdentAluno.Schema).Where(IdentAluno.Columns.Pk_IdentAluno).IsEqualTo(pkAluno).ExecuteDataSet().Tables[0];
+            DataTable dt = InovarDal.DALIDENT.DB.Select().From(IdentAluno.Schema).Where(IdentAluno.Columns.Pk_IdentAluno).IsEqualTo(pkAluno).ExecuteDataSet().Tables[0];
             if (dt.Rows.Count > 0)
                 processo = (int)dt.Rows[0][IdentAluno.Columns.NumeroProcesso];
 

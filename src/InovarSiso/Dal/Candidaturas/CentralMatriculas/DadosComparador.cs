@@ -1,11 +1,8 @@
 using System.Collections.Generic;
 using InovarMais.Core;
 using SisoDb;
-using InovarDal.DALSISO;
 using InovarDal.DALENSINOBASICO;
-using InovarDal.Configuracao;
 using SubSonic;
-using InovarDal.DALPRE;
 using AlvaBex.CentralCandidaturas;
 
 namespace AlvaBex.CentralMatriculas

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using InovarDal.Configuracao;
 using InovarDal.DALIDENT;
 using Microsoft.VisualBasic.FileIO;
 using System.Xml.Serialization;
@@ -11,6 +10,7 @@ using AlvaBex.CentralCandidaturas;
 using InovarDal.DALENSINOBASICO;
 using InovarMais.Core.Extensions.Collections;
 using InovarMais.Core.Extensions;
+using ListaMatriculas = qualavex.Dal.ListaMatriculas;
 
 namespace AlvaBex.CentralMatriculas
 {
