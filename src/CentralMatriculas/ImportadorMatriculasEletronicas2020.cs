@@ -186,7 +186,7 @@ namespace AlvaBex.CentralMatriculas
                     matParaActualizar.PreLoad();
                 }
                 else {
-                    lstAgrupActualizado.Add(String.Format("NIF: {0} // Aluno: {1} ", matParaActualizar.numeroDeIdentificacao, matParaActualizar.NomeAluno));
+                    lstAgrupActualizado.Add(String.Format("NIF: {0} // Aluno: {1} ", matXML.Aluno.NumNif, RemoveEspacosDuplicados(matXML.Aluno.NomeProprio + " " + matXML.Aluno.Apelido)));
                 }
                 if (IdMatParaCandidatura.ContainsKey(matXML.IdMatricula))
                     matParaActualizar = IdMatParaCandidatura[matXML.IdMatricula];

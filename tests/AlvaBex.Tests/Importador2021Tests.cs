@@ -7,33 +7,15 @@ namespace AlvaBex.Tests
 {
     public class Importador2021Tests
     {
-        public static string Matricula2020(int id, string nif, string nome, string escolas, string extra = "") => $@"
-  <Matricula>
-    <IdMatricula>{id}</IdMatricula>
-    <Aluno><NomeProprio>{nome}</NomeProprio><Apelido>Silva</Apelido><DataNascimento>2014-05-01</DataNascimento>
-      <LocalPostal>Braga</LocalPostal><Cp4>4700</Cp4><Cp3>12</Cp3><Morada>Rua A</Morada><NumDoc>1234567</NumDoc><NumNif>{nif}</NumNif>
-      <TipoRelacaoEE>Mãe</TipoRelacaoEE><FilhoPaisMenores>S</FilhoPaisMenores></Aluno>
-    <EncarregadoEducacao><NomeProprio>Ana</NomeProprio><Apelido>Silva</Apelido><TipoDoc>8</TipoDoc><NumDoc>999</NumDoc>
-      <MoradaResidencia>Rua A</MoradaResidencia><Cp4Residencia>4700</Cp4Residencia><Cp3Residencia>12</Cp3Residencia></EncarregadoEducacao>
-    {escolas}{extra}
-  </Matricula>";
-
-        public static string Escola2020(int preferencia, string cod, bool colocado, string ano = "1", string modalidade = "Ensino Regular") =>
-            $"<Escola><Preferencia>{preferencia}</Preferencia><AnoEscolaridade>{ano}</AnoEscolaridade><Colocado>{colocado.ToString().ToLower()}</Colocado>" +
-            $"<NomeEscola>Escola {cod}</NomeEscola><CodEscola>{cod}</CodEscola><ModalidadeEnsino>{modalidade}</ModalidadeEnsino></Escola>";
-
-        public static string Lista2020(params string[] matriculas) =>
-            $"<ListaMatriculas><TotalMatriculas>{matriculas.Length}</TotalMatriculas>{string.Concat(matriculas)}</ListaMatriculas>";
-
         [Fact]
         public void ImportaEGuardaAsCandidaturasDoXML()
         {
             Bd.Limpar();
             Bd.Executar("insert into IdentAluno values (10, 555, 123456789, 'X1')",
                         "insert into Escolas_MISI values (1105158, 160001, '030101')");
-            var xml = Lista2020(
-                Matricula2020(1, "123456789", "Rui", Escola2020(1, "1105158", true)),
-                Matricula2020(2, "987654321", "Eva", Escola2020(1, "1105158", true)));
+            var xml = Portal.Lista(
+                Portal.Matricula2020(1, "123456789", "Rui", Portal.Escola2020(1, "1105158", true)),
+                Portal.Matricula2020(2, "987654321", "Eva", Portal.Escola2020(1, "1105158", true)));
 
             var importador = new ImportadorMatriculasEletronicas2021_XMLOnly(2021, Bd.Ficheiro(xml), 90, 91, 92);
             Assert.True(importador.FicheirosSincronizados());
@@ -52,6 +34,53 @@ namespace AlvaBex.Tests
             Assert.Equal(new[] { "Rui Silva", "Eva Silva" }, guardadas.Select(c => c.NomeAluno));
             Assert.Equal(geradas.Select(c => c.Id), guardadas.Select(c => c.Id));
             Assert.All(guardadas, c => Assert.True(c.Id > 0));
+        }
+        [Fact]
+        public void AnoCurricularDaEscolaColocadaOuDosAnosDoChamador()
+        {
+            Bd.Limpar();
+            var xml = Portal.Lista(
+                Portal.Matricula2020(1, "1", "Pro", Portal.Escola2020(1, "9", true, "10", "Cursos Profissionais")),
+                Portal.Matricula2020(2, "2", "Cef", Portal.Escola2020(1, "9", true, "T2")),
+                Portal.Matricula2020(3, "3", "Pief", Portal.Escola2020(1, "9", true, "7", "Programa Integrado de Educação e Formação")),
+                Portal.Matricula2020(4, "4", "Nova", Portal.Escola2020(1, "9", true, "PRESC")),
+                Portal.Matricula2020(5, "5", "Renova", Portal.Escola2020(1, "9", true, "PRESC"), "<AnoAnterior><NivelEnsino>Pré-Escolar</NivelEnsino></AnoAnterior>"),
+                Portal.Matricula2020(6, "6", "Sec", Portal.Escola2020(1, "9", true, "10")));
+
+            var importador = new ImportadorMatriculasEletronicas2021_XMLOnly(2021, Bd.Ficheiro(xml), 90, 91, 92);
+            importador.FicheirosSincronizados();
+            importador.ProcessarDados();
+
+            var linhas = importador.MatriculasGeradas().Select(c => c.Linhas.Single()).ToList();
+            Assert.Equal(new[] { 90, 91, 92, 1, 2, 14 }, linhas.Select(l => l.Ano));
+            Assert.Equal(new[] { 0, 0, 0, 480, 480, 0 }, linhas.Select(l => l.CodigoCurso));
+            Assert.Equal("10.º Ano, Ensino Secundário", linhas[5].AnoDescricao);
+        }
+
+        [Fact]
+        public void EscolaAtualDaPreferenciaMenosUmOuDaMatriculaDoAnoAnterior()
+        {
+            Bd.Limpar();
+            Bd.Executar("insert into IdentAluno values (1, 101, 111, 'A'), (2, 102, 222, 'B'), (3, 103, 333, 'C'), (4, 104, 444, 'D')",
+                        "insert into Escolas_MISI values (300, 3000, '0301'), (400, 4000, '0301')",
+                        "insert into EscolasPrivado_MISI values ('700')",
+                        "insert into EscolasAgrupamento values (40, '400', true)",
+                        "insert into Turma values (1, 40, 2020)",
+                        "insert into Matricula (Pk_Matricula, Fk_Turma, Fk_Aluno, Fk_SituacaoDaMatricula) values (1, 1, 3, 1)");
+            var colocada = Portal.Escola2020(1, "300", true);
+            var xml = Portal.Lista(
+                Portal.Matricula2020(1, "111", "Publica", Portal.Escola2020(-1, "300", false) + colocada),
+                Portal.Matricula2020(2, "222", "Privada", Portal.Escola2020(-1, "700", false) + colocada),
+                Portal.Matricula2020(3, "333", "AnoAnterior", colocada),
+                Portal.Matricula2020(4, "444", "SemMatricula", colocada));
+
+            var importador = new ImportadorMatriculasEletronicas2021_XMLOnly(2021, Bd.Ficheiro(xml), 90, 91, 92);
+            importador.FicheirosSincronizados();
+            importador.ProcessarDados();
+
+            Assert.Equal(new[] { (3000, 300), (700, 700), (4000, 400), (0, 0) },
+                         importador.MatriculasGeradas().Select(c => (c.CodAgrupamentoAtual, c.CodEscolaAtual)));
+            Assert.Contains("NIF: 333 // Aluno: AnoAnterior Silva ", importador.Log);
         }
     }
 }

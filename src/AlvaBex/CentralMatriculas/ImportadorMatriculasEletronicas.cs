@@ -186,7 +186,7 @@ namespace AlvaBex.CentralMatriculas
                 }
                 else
                 {
-                    atualizados.Add(String.Format("NIF: {0} // Aluno: {1} ", row.numeroDeIdentificacao, row.NomeAluno));
+                    atualizados.Add(String.Format("NIF: {0} // Aluno: {1} ", m.Aluno.NumNif, RemoveEspacosDuplicados(m.Aluno.NomeProprio + " " + m.Aluno.Apelido)));
                 }
                 
 

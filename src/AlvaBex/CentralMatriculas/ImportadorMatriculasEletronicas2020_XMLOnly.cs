@@ -105,7 +105,7 @@ namespace AlvaBex.CentralMatriculas {
                 }
                 else
                 {
-                    alteradas.Add($"NIF: {candM.numeroDeIdentificacao} // Aluno: {candM.NomeAluno} ");   //REGISTO PARA LOG
+                    alteradas.Add($"NIF: {mat.Aluno.NumNif} // Aluno: {RemoveEspacosDuplicados(mat.Aluno.NomeProprio + " " + mat.Aluno.Apelido)} ");   //REGISTO PARA LOG
                 }
 
                 if (IdMatParaCandidatura.ContainsKey(mat.IdMatricula))

@@ -130,7 +130,7 @@ namespace AlvaBex.CentralMatriculas
                 }
                 else
                 {
-                    candidaturasAtualizadas.Add($"NIF: {oCooked.numeroDeIdentificacao} // Aluno: {oCooked.NomeAluno} ");
+                    candidaturasAtualizadas.Add($"NIF: {mat.Aluno.NumNif} // Aluno: {RemoveEspacosDuplicados(mat.Aluno.NomeProprio + " " + mat.Aluno.Apelido)} ");
                 }
 
 

@@ -138,7 +138,7 @@ namespace AlvaBex.CentralMatriculas
                 }
                 else
                 {
-                    logsAtualizados.Add(string.Format("NIF: {0} // Aluno: {1} ", candidaturaLog.numeroDeIdentificacao, candidaturaLog.NomeAluno));
+                    logsAtualizados.Add(string.Format("NIF: {0} // Aluno: {1} ", xMat.Aluno.NumNif, RemoveEspacosDuplicados(xMat.Aluno.NomeProprio + " " + xMat.Aluno.Apelido)));
                 }
                 if (IdMatParaCandidatura.ContainsKey(xMat.IdMatricula))
                     candidaturaLog = IdMatParaCandidatura[xMat.IdMatricula];
