@@ -50,7 +50,7 @@ namespace AlvaBex.Tests
             "<m:ListaMatriculas xmlns:m=\"http://gepe.min.edu.pt/mnet/schemas/matricula/v1\">" +
             $"<TotalMatriculas>{matriculas.Length}</TotalMatriculas>{string.Concat(matriculas)}</m:ListaMatriculas>";
 
-        public static string MatriculaPrimeiroFormato(int id, int nif, string nome, string escolas, int parentesco = 1, string extra = "") => $@"
+        public static string MatriculaPrimeiroFormato(int id, int nif, string nome, string escolas, int parentesco = 1, string extra = "", string ee = "", string abono = "3") => $@"
   <Matricula>
     <IdMatricula>{id}</IdMatricula>
     <Aluno><NomeProprio>{nome}</NomeProprio><Apelido>Sousa</Apelido><DataNascimento>2015-09-09</DataNascimento>
@@ -59,10 +59,10 @@ namespace AlvaBex.Tests
     <EncarregadoEducacao><Parentesco>{parentesco}</Parentesco><NomeProprio>Luis</NomeProprio><Apelido>Sousa</Apelido>
       <LocalPostalResidencia>Lisboa</LocalPostalResidencia><Cp3Residencia>1</Cp3Residencia><Cp4Residencia>1000</Cp4Residencia>
       <MoradaResidencia>Av. C</MoradaResidencia><TipoDoc>8</TipoDoc><NumDoc>777</NumDoc><MoradaTrabalho>Rua D</MoradaTrabalho>
-      <Cp4Trabalho>1100</Cp4Trabalho><Cp3Trabalho>20</Cp3Trabalho><LocalPostalTrabalho>Lisboa</LocalPostalTrabalho><Email>ee@x.pt</Email></EncarregadoEducacao>
+      <Cp4Trabalho>1100</Cp4Trabalho><Cp3Trabalho>20</Cp3Trabalho><LocalPostalTrabalho>Lisboa</LocalPostalTrabalho><Email>ee@x.pt</Email>{ee}</EncarregadoEducacao>
     {extra}{escolas}
     <InformacaoAdicional><LinguaEstrangeira>Inglês</LinguaEstrangeira><NecessEducativasEspeciais>0</NecessEducativasEspeciais>
-      <FrequentaReligiaoEMoral>1</FrequentaReligiaoEMoral><EscalaoAbonoFamilia>3</EscalaoAbonoFamilia></InformacaoAdicional>
+      <FrequentaReligiaoEMoral>1</FrequentaReligiaoEMoral><EscalaoAbonoFamilia>{abono}</EscalaoAbonoFamilia></InformacaoAdicional>
   </Matricula>";
 
         public static string EscolaPrimeiroFormato(int preferencia, int cod, bool colocado = false) =>

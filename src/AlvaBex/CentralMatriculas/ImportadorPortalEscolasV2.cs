@@ -199,9 +199,9 @@ namespace AlvaBex.CentralMatriculas
                 varCandidaturaCabeca.LocalidadeResidenciaEncEduc = varMatricula.EncarregadoEducacao.LocalPostalResidencia;
                 varCandidaturaCabeca.MoaradaTrabalhoEncEduc = varMatricula.EncarregadoEducacao.MoradaTrabalho;
                 if (!String.IsNullOrWhiteSpace(varMatricula.EncarregadoEducacao.NumPortaTrabalho))
-                    varCandidaturaCabeca.MoaradaResidenciaEncEduc = varCandidaturaCabeca.MoaradaResidenciaEncEduc + " Nº " + varMatricula.EncarregadoEducacao.NumPortaTrabalho;
+                    varCandidaturaCabeca.MoaradaTrabalhoEncEduc = varCandidaturaCabeca.MoaradaTrabalhoEncEduc + " Nº " + varMatricula.EncarregadoEducacao.NumPortaTrabalho;
                 if (!String.IsNullOrWhiteSpace(varMatricula.EncarregadoEducacao.AndarLadoTrabalho))
-                    varCandidaturaCabeca.MoaradaResidenciaEncEduc = varCandidaturaCabeca.MoaradaResidenciaEncEduc + ", " + varMatricula.EncarregadoEducacao.AndarLadoTrabalho;
+                    varCandidaturaCabeca.MoaradaTrabalhoEncEduc = varCandidaturaCabeca.MoaradaTrabalhoEncEduc + ", " + varMatricula.EncarregadoEducacao.AndarLadoTrabalho;
                 varCandidaturaCabeca.CodigoPostalTrabalhoEncEduc = TrataCodigoPostal(varMatricula.EncarregadoEducacao.Cp4Trabalho, varMatricula.EncarregadoEducacao.Cp3Trabalho);
                 varCandidaturaCabeca.LocalidadeTrabalhoEncEduc = varMatricula.EncarregadoEducacao.LocalPostalTrabalho;
 

@@ -725,7 +725,7 @@ namespace AlvaBex.CentralCandidaturas
             if (id == 0)
                 idAluno = new IdentAluno(IdentAluno.Columns.OutroDocIdent, bi);
 
-            if (idAluno == null || idAluno.IsNew)
+            if (id == 0 && (idAluno == null || idAluno.IsNew))
             {
                 //se for primeira pesquisa neste grupo pesquisa nif, caso contrário porem caso tenha vindo de uma pesquisa ano a ano tem de pesquisar o NIF
                 if (!string.IsNullOrWhiteSpace(nif))
