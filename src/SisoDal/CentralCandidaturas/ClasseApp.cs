@@ -50,7 +50,7 @@ namespace AlvaBex.CentralCandidaturas
         {
             get
             {
-                if (Linhas == null)
+                if (Linhas == null || !Linhas.Any())
                     return 0;
                 return Linhas.Max(l => l.Ano);
             }
@@ -60,7 +60,7 @@ namespace AlvaBex.CentralCandidaturas
         {
             get
             {
-                if (Linhas == null)
+                if (Linhas == null || !Linhas.Any())
                     return 0;
                 return Linhas.Max(l => l.CodigoCurso);
             }
