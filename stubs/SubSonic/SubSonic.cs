@@ -50,7 +50,7 @@ namespace SubSonic
             public string QualifiedName => Table.Name + "." + Name;
 
             /// <summary>The value as this column's type, as SQL Server converts it.</summary>
-            public object Converter(object value) =>
+            internal object ComoTipoDaColuna(object value) =>
                 value == null || value is DBNull ? DBNull.Value : Convert.ChangeType(value, Type);
         }
     }
@@ -111,7 +111,7 @@ namespace SubSonic
             foreach (var v in valores)
             {
                 nomes.Add("@p" + Parametros.Count);
-                Parametros.Add(tipo == null ? v : tipo.Converter(v));
+                Parametros.Add(tipo == null ? v : tipo.ComoTipoDaColuna(v));
             }
             condicoes.Add(coluna + " " + operador + " " + (lista ? "(" + string.Join(", ", nomes) + ")" : nomes[0]));
             return this;

@@ -4,8 +4,8 @@
 # Installs postgresql with apt-get where the machine lacks it.
 set -euo pipefail
 here=$(cd "$(dirname "$0")" && pwd)
-port=${ALVABEX_PGPORT:-55432}
-data=${ALVABEX_PGDATA:-/tmp/alvabex-pgdata}
+port=55432
+data=/tmp/alvabex-pgdata
 if ! ls /usr/lib/postgresql/*/bin/initdb >/dev/null 2>&1; then
   apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq postgresql >/dev/null
 fi
