@@ -23,11 +23,12 @@ namespace AlvaBex.Tests
             var geradas = importador.MatriculasGeradas();
 
             var rui = geradas.Single(c => c.NomeAluno == "Rui Silva");
-            Assert.Equal((10, 555), (rui.PKAluno, rui.Processo));
+            Assert.Equal((10, 555, "4700-012", "Ana Silva", 2), (rui.PKAluno, rui.Processo, rui.CodigoPostalAluno, rui.NomeEncEduc, rui.ParentescoEncEdu));
             var linha = rui.Linhas.Single();
-            Assert.Equal((5, 521, 1105158, 160001), (linha.Ano, linha.CodigoCurso, linha.CodigoEscola, linha.Agrupamento));
+            Assert.Equal((5, "1.º Ano, Ensino Básico", 521, 1105158, 160001), (linha.Ano, linha.AnoDescricao, linha.CodigoCurso, linha.CodigoEscola, linha.Agrupamento));
             var eva = geradas.Single(c => c.NomeAluno == "Eva Silva");
             Assert.Equal((0, 0), (eva.PKAluno, eva.Processo));
+            Assert.Equal(new[] { "", "Candidaturas que foram atualizadas.", "NIF: 123456789 // Aluno: Rui Silva " }, importador.Log);
 
             geradas.ForEach(c => MunicipioSISOService.Save(c));
             var guardadas = MunicipioSISOService.GetRegistos(2021);
