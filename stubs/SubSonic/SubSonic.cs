@@ -80,7 +80,7 @@ namespace SubSonic
         private readonly List<TableSchema.Table> tabelas = new List<TableSchema.Table>();
         private readonly StringBuilder joins = new StringBuilder();
         private readonly List<string> condicoes = new List<string>();
-        internal readonly List<object> Parametros = new List<object>();
+        private readonly List<object> parametros = new List<object>();
 
         protected SqlQuery(string[] columns)
         {
@@ -110,8 +110,8 @@ namespace SubSonic
             var nomes = new List<string>();
             foreach (var v in valores)
             {
-                nomes.Add("@p" + Parametros.Count);
-                Parametros.Add(tipo == null ? v : tipo.ComoTipoDaColuna(v));
+                nomes.Add("@p" + parametros.Count);
+                parametros.Add(tipo == null ? v : tipo.ComoTipoDaColuna(v));
             }
             condicoes.Add(coluna + " " + operador + " " + (lista ? "(" + string.Join(", ", nomes) + ")" : nomes[0]));
             return this;
@@ -128,7 +128,7 @@ namespace SubSonic
         public DataSet ExecuteDataSet()
         {
             var ds = new DataSet();
-            ds.Tables.Add(Sql.Executar(tabelas[0].ConnectionString, BuildSqlStatement(), Parametros));
+            ds.Tables.Add(Sql.Executar(tabelas[0].ConnectionString, BuildSqlStatement(), parametros));
             return ds;
         }
 
