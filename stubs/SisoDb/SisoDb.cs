@@ -1,6 +1,6 @@
 // Stand-in for SisoDb (not served by any registry): only the members the project calls.
 // Each document is kept as JSON in one table of the PostgreSQL server that stands in for SQL Server;
-// Insert gives a new document the next Id of its type; queries load the type's documents and filter
+// Insert gives a new document the next Id of its type's counter (never given twice); queries load the type's documents and filter
 // them in memory, so computed properties (not stored) can be filtered on.
 using System;
 using System.Collections.Generic;
@@ -41,7 +41,7 @@ namespace SisoDb
 
     public interface IDbMaintenance
     {
-        /// <summary>Deletes every document.</summary>
+        /// <summary>Deletes every document and the ids given so far.</summary>
         void Reset();
     }
 
@@ -67,15 +67,22 @@ namespace SisoDb
         public ISession BeginSession() => this;
         public void Dispose() { }
 
-        public void InitializeExisting() =>
+        public void InitializeExisting()
+        {
             Executar("create table if not exists sisodb_documentos (tipo varchar(200) not null, id int not null, json text not null, primary key (tipo, id))");
+            Executar("create table if not exists sisodb_ids (tipo varchar(200) primary key, ultimo int not null)");
+        }
 
-        public void Reset() => Executar("delete from sisodb_documentos");
+        public void Reset()
+        {
+            Executar("delete from sisodb_documentos");
+            Executar("delete from sisodb_ids");
+        }
 
         public void Insert<T>(T item) where T : class
         {
             int id;
-            using (var cmd = Comando("select coalesce(max(id), 0) + 1 from sisodb_documentos where tipo = @tipo", ("tipo", typeof(T).Name)))
+            using (var cmd = Comando("insert into sisodb_ids (tipo, ultimo) values (@tipo, 1) on conflict (tipo) do update set ultimo = sisodb_ids.ultimo + 1 returning ultimo", ("tipo", typeof(T).Name)))
                 id = (int)cmd.ExecuteScalar();
             typeof(T).GetProperty("Id").SetValue(item, id);
             Executar("insert into sisodb_documentos (tipo, id, json) values (@tipo, @id, @json)",

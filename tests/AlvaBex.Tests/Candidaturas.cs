@@ -7,14 +7,16 @@ namespace AlvaBex.Tests
     public static class Candidaturas
     {
         public static Candidatura Guardar(string nif, string nome, int ano, int anoLetivo = 2021, int pk = 0, int processo = 0,
-                                          string codigoInterno = "", int escola = 0, int curso = 521, string cpEE = "", string influencia = "")
+                                          string codigoInterno = null, int escola = 0, int curso = 521, string cpEE = "", string influencia = "")
         {
-            return MunicipioSISOService.Save(new Candidatura
+            var candidatura = new Candidatura
             {
-                numeroDeIdentificacao = nif, NomeAluno = nome, AnoLetivo = anoLetivo, PKAluno = pk, Processo = processo, CodigoInterno = codigoInterno,
+                numeroDeIdentificacao = nif, NomeAluno = nome, AnoLetivo = anoLetivo, PKAluno = pk, Processo = processo,
                 CodigoPostalResidenciaEncEduc = cpEE, CodInfluenciaMoradaResidenciaEncEduc = influencia,
                 Linhas = new List<CandidaturaEscolas> { new CandidaturaEscolas { PosicaoOpcao = 1, Ano = ano, CodigoEscola = escola, CodigoCurso = curso } }
-            });
+            };
+            candidatura.CodigoInterno = codigoInterno ?? candidatura.CodigoInterno;
+            return MunicipioSISOService.Save(candidatura);
         }
     }
 }

@@ -46,18 +46,23 @@ namespace AlvaBex.Tests
                 Portal.MatriculaPrimeiroFormato(1, 123456789, "Rui", Preferencias),
                 Portal.MatriculaPrimeiroFormato(2, 987654321, "Eva", Preferencias),
                 Portal.MatriculaPrimeiroFormato(3, 111111111, "Fora", Portal.EscolaPrimeiroFormato(1, 1200001)),
-                Portal.MatriculaPrimeiroFormato(4, 222222222, "Outro", Preferencias));
+                Portal.MatriculaPrimeiroFormato(4, 222222222, "Outro", Preferencias),
+                Portal.MatriculaPrimeiroFormato(5, 444444444, "PeloCC", Preferencias, doc: "<NumDoc>12345678 9ZZ0</NumDoc>"),
+                Portal.MatriculaPrimeiroFormato(6, 0, "SemNIF", Preferencias),
+                Portal.MatriculaPrimeiroFormato(7, 987654321, "SemDoc", Preferencias, doc: ""));
             var csv = Portal.CsvPosicional(Portal.LinhaPosicional(1, "1.º ano"), Portal.LinhaPosicional(2, "1.º ano"),
-                                           Portal.LinhaPosicional(3, "1.º ano"), Portal.LinhaPosicional(4, "2.º ano"));
+                                           Portal.LinhaPosicional(3, "1.º ano"), Portal.LinhaPosicional(4, "2.º ano"),
+                                           Portal.LinhaPosicional(5, "1.º ano"), Portal.LinhaPosicional(6, "1.º ano"), Portal.LinhaPosicional(7, "1.º ano"));
 
             var importador = Importar(xml, csv);
 
-            Assert.Equal(new[] { 1, 2, 3, 4 }, importador.GetListaIdMatricula());
+            Assert.Equal(new[] { 1, 2, 3, 4, 5, 6, 7 }, importador.GetListaIdMatricula());
             Assert.Equal("1.º ano,2.º ano", importador.AnosQueVaiImportar());
             var geradas = importador.CandidaturasGeradas();
-            Assert.Equal(new[] { "1", "2" }, geradas.Select(c => c.IdMatriculaDoPortal));
+            Assert.Equal(new[] { "1", "2", "5", "6", "7" }, geradas.Select(c => c.IdMatriculaDoPortal));
             Assert.Equal((10, 555), (geradas[0].PkAluno, geradas[0].Processo));
             Assert.Equal((0, 0), (geradas[1].PkAluno, geradas[1].Processo));
+            Assert.Equal(new[] { 10, 0, 0 }, geradas.Skip(2).Select(c => c.PkAluno));
             Assert.All(geradas, c => Assert.Equal((5, 3), (c.AnoCurricular, c.LinhasCandidatura.Count)));
             Assert.Equal((1, 1105158, 5, "1.º Ano, Ensino Básico", 521), (geradas[0].LinhasCandidatura[0].OrdemPreferencia, geradas[0].LinhasCandidatura[0].CodigoEscola,
                          geradas[0].LinhasCandidatura[0].AnoCurricular, geradas[0].LinhasCandidatura[0].AnoDescricao, geradas[0].LinhasCandidatura[0].CodigoCurso));

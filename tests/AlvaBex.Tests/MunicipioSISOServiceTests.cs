@@ -34,8 +34,11 @@ namespace AlvaBex.Tests
             MunicipioSISOService.Delete(rui);
             Assert.Null(MunicipioSISOService.GetCandidaturaPorID(rui.Id));
             Assert.Equal(new[] { "Eva" }, Nomes(MunicipioSISOService.GetRegistos(2021)));
+            MunicipioSISOService.Delete(eva);
+            Assert.Equal(3, Guardar("3", "Ana", 5).Id);
             DB.ResetData();
             Assert.Empty(MunicipioSISOService.GetRegistos(2021));
+            Assert.Equal(1, Guardar("3", "Ana", 5).Id);
         }
 
         [Fact]
@@ -82,12 +85,15 @@ namespace AlvaBex.Tests
             Guardar("0", "SemNIF", 5);
             Guardar("0", "SemNIF", 5);
             Guardar("1", "Rui", 5, anoLetivo: 2020, pk: 20);
+            foreach (var ano in new[] { 5, 5, 6, 6, 7 })
+                Guardar("5", "Zé", ano, anoLetivo: 2019);   // duplicado em dois anos curriculares
 
             Assert.Equal(new[] { 10 }, MunicipioSISOService.GetAlunosComCandidaturasEmDuplicado(2021));
             Assert.Equal(new[] { "1", "2", "3" }, MunicipioSISOService.GetAlunosComCandidaturasEmDuplicadoNIF(2021));
             Assert.Equal(new[] { "Rui", "Rui" }, Nomes(MunicipioSISOService.GetCandidaturasEmDuplicadoPorAno(2021)));
             Assert.Equal(new[] { "Rui", "Rui" }, Nomes(MunicipioSISOService.GetCandidaturasEmDuplicadoPorAno(2021, 5)));
             Assert.Empty(MunicipioSISOService.GetCandidaturasEmDuplicadoPorAno(2021, 6));
+            Assert.Equal(new[] { 5, 5, 6, 6 }, MunicipioSISOService.GetCandidaturasEmDuplicadoPorAno(2019).Select(c => c.CodAno));
             Assert.Equal(new[] { "Tio", "Tio" }, Nomes(MunicipioSISOService.GetCandidaturasEmDuplicadoDiferentesAnos(2021)));
             Assert.Equal(new[] { "Rui", "Rui", "Eva", "Ana", "Tio", "Tio" }, Nomes(MunicipioSISOService.GetCandidaturasEmDuplicadoPorNIF(2021)));
         }
@@ -145,7 +151,7 @@ namespace AlvaBex.Tests
         public void ProvenienciaDasEscolasMISI()
         {
             Bd.Limpar();
-            Bd.Executar("insert into Escolas_MISI values (1105158, 160001, '13030101'), (1200001, 170001, '13120101')",
+            Bd.Executar("insert into Escolas_MISI values (1105158, 160001, '13030101'), (1200001, 170001, '13120101'), (1300001, null, '13030103')",
                         "insert into EscolasPrivado_MISI values ('1303123'), ('1300123')");
 
             Assert.Equal(new[] { "Escola pública do concelho", "Escola pública fora do concelho", "Escola privada do concelho", "Escola privada fora do concelho", "Sem proveniência" },
@@ -153,8 +159,8 @@ namespace AlvaBex.Tests
 
             var publicas = new Escolas_MisiCollection().Load().ToList();
             var privadas = new EscolasPrivado_MisiCollection().Load().ToList();
-            Assert.Equal(new[] { "Escola pública do concelho", "Escola pública fora do concelho", "Escola pública do concelho", "Escola privada do concelho", "Escola privada fora do concelho", "Sem proveniência" },
-                         new[] { 160001, 170001, 1105158, 1303123, 1300123, 999 }.Select(c => MunicipioSISOService.RetornaProvenienciaV2(publicas, privadas, 1303, c)));
+            Assert.Equal(new[] { "Escola pública do concelho", "Escola pública fora do concelho", "Escola pública do concelho", "Escola privada do concelho", "Escola privada fora do concelho", "Sem proveniência", "Sem proveniência" },
+                         new[] { 160001, 170001, 1105158, 1303123, 1300123, 999, 0 }.Select(c => MunicipioSISOService.RetornaProvenienciaV2(publicas, privadas, 1303, c)));
         }
 
         [Fact]

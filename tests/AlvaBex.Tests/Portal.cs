@@ -50,12 +50,12 @@ namespace AlvaBex.Tests
             "<m:ListaMatriculas xmlns:m=\"http://gepe.min.edu.pt/mnet/schemas/matricula/v1\">" +
             $"<TotalMatriculas>{matriculas.Length}</TotalMatriculas>{string.Concat(matriculas)}</m:ListaMatriculas>";
 
-        public static string MatriculaPrimeiroFormato(int id, int nif, string nome, string escolas, int parentesco = 1, string extra = "", string ee = "", string abono = "3") => $@"
+        public static string MatriculaPrimeiroFormato(int id, int nif, string nome, string escolas, int parentesco = 1, string extra = "", string ee = "", string abono = "3", string doc = "<NumDoc>5555555</NumDoc>") => $@"
   <Matricula>
     <IdMatricula>{id}</IdMatricula>
     <Aluno><NomeProprio>{nome}</NomeProprio><Apelido>Sousa</Apelido><DataNascimento>2015-09-09</DataNascimento>
       <LocalPostal>Lisboa</LocalPostal><Cp3>1</Cp3><Cp4>1000</Cp4><Morada>Av. C</Morada><NumPorta>7</NumPorta><AndarLado>2D</AndarLado>
-      <TipoDoc>8</TipoDoc><NumDoc>5555555</NumDoc><NumNif>{nif}</NumNif></Aluno>
+      <TipoDoc>8</TipoDoc>{doc}<NumNif>{nif}</NumNif></Aluno>
     <EncarregadoEducacao><Parentesco>{parentesco}</Parentesco><NomeProprio>Luis</NomeProprio><Apelido>Sousa</Apelido>
       <LocalPostalResidencia>Lisboa</LocalPostalResidencia><Cp3Residencia>1</Cp3Residencia><Cp4Residencia>1000</Cp4Residencia>
       <MoradaResidencia>Av. C</MoradaResidencia><TipoDoc>8</TipoDoc><NumDoc>777</NumDoc><MoradaTrabalho>Rua D</MoradaTrabalho>

@@ -11,7 +11,7 @@ namespace AlvaBex.Tests
         private static void Semear()
         {
             Bd.Limpar();
-            Bd.Executar("insert into IdentAluno values (1, 101, 111, '11111111'), (2, 102, 222, '22222222ZZ3'), (3, 103, null, '33333333 0ZY4')");
+            Bd.Executar("insert into IdentAluno values (1, 101, 111, '11111111'), (2, 102, 222, '22222222ZZ3'), (3, 103, null, '33333333 0ZY4'), (4, 104, 0, '44444444')");
         }
 
         [Fact]
@@ -39,7 +39,7 @@ namespace AlvaBex.Tests
             Assert.Equal(2, MunicipioSISOService.TryToLoadAluno("", "22222222ZZ3"));
             Assert.Equal(3, MunicipioSISOService.TryToLoadAluno("999", "33333333ZZ99"));
             Assert.Equal(1, MunicipioSISOService.TryToLoadAluno("111", "00000000"));
-            Assert.Equal(0, MunicipioSISOService.TryToLoadAluno("999", "00000000"));
+            Assert.Equal((0, 0), (MunicipioSISOService.TryToLoadAluno("999", "00000000"), MunicipioSISOService.TryToLoadAluno("0", "00000000")));
             Assert.Equal((102, 0), (MunicipioSISOService.RetornaNrProcesso(2), MunicipioSISOService.RetornaNrProcesso(9)));
         }
     }

@@ -486,12 +486,12 @@ namespace AlvaBex.CentralMatriculas
                 DadosMatriculaInovarAlunos oDadosMatricula = new DadosMatriculaInovarAlunos();
                 oDadosMatricula.idPortal = cand.idMatricula;
 
-                var oStudent = idsAlunos.FirstOrDefault(x => x.NIF == cand.nif);
+                var oStudent = idsAlunos.FirstOrDefault(x => cand.nif != 0 && x.NIF == cand.nif);
                 if (oStudent != null)
                     oDadosMatricula.pkAluno = oStudent.IdAluno;
                 else
                 {
-                    oStudent = idsAlunos.FirstOrDefault(x => x.BI == cand.bi);
+                    oStudent = idsAlunos.FirstOrDefault(x => !string.IsNullOrWhiteSpace(cand.bi) && (x.BI == cand.bi || x.BI == new StudentFinder.NIFeBi { BI = cand.bi }.BI8Digitos()));
                     if (oStudent != null)
                         oDadosMatricula.pkAluno = oStudent.IdAluno;
                 }

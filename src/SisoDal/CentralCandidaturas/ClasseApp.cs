@@ -91,6 +91,7 @@ namespace AlvaBex.CentralCandidaturas
         {
             NomeAluno = "";
             numeroDeIdentificacao = "";
+            CodigoInterno = "";
             NomeEncEduc = "";
             DocumentoIDEncEduc = "";
             MoradaAluno = "";

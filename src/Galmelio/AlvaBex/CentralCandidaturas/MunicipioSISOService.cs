@@ -127,7 +127,7 @@ namespace AlvaBex.CentralCandidaturas
                         foreach (IGrouping<string, Candidatura> item in lAlunos)
                         {
                             if (item.Where(existeDuplicidade).ToList().Count > 1)
-                                lCandidaturas.AddRange(item.ToList());
+                                lCandidaturas.AddRange(item.Where(existeDuplicidade));
                         }
                     }
                 }
@@ -600,6 +600,9 @@ namespace AlvaBex.CentralCandidaturas
             4. Proveniência “Escola privada fora do concelho?, as escolas privadas (estabelecimentos de ensino privado) são as escolas do sistema MISI com o código de município diferente do município em que o(s) encarregado(s) de educação solicita(m) a frequência para o(s) seu(s) educando(s).
              */
 
+            if (codigoAgrupamentoMisi == 0)
+                return "Sem proveniência";
+
             List<Escolas_Misi> escolasPorAgrupamento= lEscolaMisiPublica.FindAll(x => x.Agrup_Id == codigoAgrupamentoMisi);
 
             if (escolasPorAgrupamento.Count > 0)
@@ -728,7 +731,7 @@ namespace AlvaBex.CentralCandidaturas
             if (id == 0 && (idAluno == null || idAluno.IsNew))
             {
                 //se for primeira pesquisa neste grupo pesquisa nif, caso contrário porem caso tenha vindo de uma pesquisa ano a ano tem de pesquisar o NIF
-                if (!string.IsNullOrWhiteSpace(nif))
+                if (!string.IsNullOrWhiteSpace(nif) && nif != "0")
                 {
                     idAluno = new IdentAluno(IdentAluno.Columns.NFiscal, nif);
                 }
