@@ -491,7 +491,8 @@ namespace AlvaBex.CentralMatriculas
                     oDadosMatricula.pkAluno = oStudent.IdAluno;
                 else
                 {
-                    oStudent = idsAlunos.FirstOrDefault(x => !string.IsNullOrWhiteSpace(cand.bi) && (x.BI == cand.bi || x.BI == new StudentFinder.NIFeBi { BI = cand.bi }.BI8Digitos()));
+                    string bi8Digitos = new StudentFinder.NIFeBi { BI = cand.bi }.BI8Digitos();
+                    oStudent = idsAlunos.FirstOrDefault(x => !string.IsNullOrWhiteSpace(cand.bi) && (x.BI == cand.bi || x.BI == bi8Digitos));
                     if (oStudent != null)
                         oDadosMatricula.pkAluno = oStudent.IdAluno;
                 }
