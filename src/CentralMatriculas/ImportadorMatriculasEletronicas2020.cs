@@ -260,6 +260,12 @@ namespace AlvaBex.CentralMatriculas
                     continue;
 
                 int anoEscolariedade = RetornaAno(_dadosCsv.AnoEscolariedade,anoAnterior, _dadosCsv.IsProfissional);
+                if (anoEscolariedade == 0)
+                {
+                    idsNaoImportados.Add(matXML.IdMatricula);
+                    IdMatParaCandidatura.Remove(matXML.IdMatricula);
+                    continue;
+                }
                 matParaActualizar.Linhas.ForEach(e => e.Ano = anoEscolariedade);
                 var oAno = MunicipioSISOService.AnosCurriculares().FirstOrDefault(x => x.Item1 == anoEscolariedade);
                 if (oAno != null)

@@ -14,9 +14,11 @@ namespace AlvaBex.Tests
                         "insert into Escolas_MISI values (1105158, 160001, '030101')");
             var xml = Portal.Lista(
                 Portal.Matricula2019(1, "123456789", "Rui", 1, Portal.Escola2019(1, 1105158, true)),
-                Portal.Matricula2019(2, "987654321", "Eva", 1, Portal.Escola2019(1, 1105158, true)));
+                Portal.Matricula2019(2, "987654321", "Eva", 1, Portal.Escola2019(1, 1105158, true)),
+                Portal.Matricula2019(3, "333", "Ze", 1, Portal.Escola2019(1, 1105158, true)));
             var csv = Portal.CsvComNomes("1;6.º ano;EB Porto;S;Pai;Ensino Regular;;2030-01-01",
                                          "2;1.º ano;;N;Pai;Ensino Regular;;2030-01-01",
+                                         "3;13.º ano;;N;Pai;Ensino Regular;;2030-01-01",
                                          "99;1.º ano;;N;Pai;Ensino Regular;;2030-01-01");
 
             var importador = new ImportadorMatriculasEletronicas2019(2021, Bd.Ficheiro(xml), Bd.Ficheiro(csv), 90);
@@ -30,7 +32,8 @@ namespace AlvaBex.Tests
                          (linha.Ano, linha.AnoDescricao, linha.CodigoCurso, linha.CodigoEscola, linha.Agrupamento, linha.Opcoes));
             var eva = importador.MatriculasGeradas().Single(c => c.idMatriculaDoPortal == 2);
             Assert.Equal((0, 5), (eva.PKAluno, eva.Linhas.Single().Ano));
-            Assert.Equal(new[] { "", "Candidaturas que não foram importadas porque não foi possível detectar o ano da matricula.",
+            Assert.Equal(2, importador.MatriculasGeradas().Count);
+            Assert.Equal(new[] { "", "Candidaturas que não foram importadas porque não foi possível detectar o ano da matricula.", "NIF: 333 // Aluno: Ze Costa ",
                                  "", "Candidaturas que foram atualizadas.", "NIF: 123456789 // Aluno: Rui Costa " }, importador.Log);
         }
 

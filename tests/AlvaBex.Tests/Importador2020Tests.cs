@@ -41,10 +41,11 @@ namespace AlvaBex.Tests
         public void AnoCurricularDaDescricaoDoCSV()
         {
             Bd.Limpar();
-            var ids = Enumerable.Range(1, 6).ToArray();
+            var ids = Enumerable.Range(1, 7).ToArray();
             var xml = Portal.Lista(ids.Select(i => Portal.Matricula2020(i, i.ToString(), "A" + i, Portal.Escola2020(1, "9", true))).ToArray());
             var csv = Portal.CsvComNomes("1;PRESC;;N;;Ensino Regular;;", "2;PRESC;JI Braga;N;;Ensino Regular;;", "3;5;;N;;Ensino Regular;;",
-                                         "4;12.º ano;;N;;Ensino Regular;;", "5;10.º ano;;N;;Cursos Profissionais;Informática;", "6;T1;;N;;Ensino Regular;;");
+                                         "4;12.º ano;;N;;Ensino Regular;;", "5;10.º ano;;N;;Cursos Profissionais;Informática;", "6;T1;;N;;Ensino Regular;;",
+                                         "7;13.º ano;;N;;Ensino Regular;;");
 
             var importador = new ImportadorMatriculasEletronicas2020(2021, Bd.Ficheiro(xml), Bd.Ficheiro(csv), 90);
             importador.FicheirosSincronizados();
@@ -53,6 +54,7 @@ namespace AlvaBex.Tests
             var geradas = importador.MatriculasGeradas();
             Assert.Equal(new[] { 1, 2, 9, 16, 90, 0 }, geradas.Select(c => c.Linhas.Single().Ano));
             Assert.Equal("Informática", geradas[4].NomeCurso);
+            Assert.Equal("NIF: 7 // Aluno: A7 Silva ", importador.Log.Last());
         }
 
         [Fact]
@@ -85,6 +87,21 @@ namespace AlvaBex.Tests
             Assert.Equal((0, "Eva Silva"), (eva.PKAluno, eva.NomeAluno));
             Assert.Empty(eva.Linhas);
             Assert.Equal(new[] { "", "Candidaturas que foram atualizadas.", "NIF: 123456789 // Aluno: Rui Silva " }, importador.Log);
+        }
+
+        [Fact]
+        public void SoOXMLSemAnoNaEscolaColocadaOuComAnoPorDetetar()
+        {
+            Bd.Limpar();
+            var xml = Portal.Lista(Portal.Matricula2020(1, "1", "SemAno", Portal.Escola2020(1, "9", true, null)),
+                                   Portal.Matricula2020(2, "2", "AnoX", Portal.Escola2020(1, "9", true, "13")));
+
+            var importador = new ImportadorMatriculasEletronicas2020_XMLOnly(2021, Bd.Ficheiro(xml), 90);
+            importador.FicheirosSincronizados();
+            importador.ProcessarDados();
+
+            Assert.Equal((1, 1), importador.MatriculasGeradas().Select(c => (c.idMatriculaDoPortal, c.Linhas.Single().Ano)).Single());
+            Assert.Equal(new[] { "", "Candidaturas que não foram importadas porque não foi possível detectar o ano da matricula.", "NIF: 2 // Aluno: AnoX Silva " }, importador.Log);
         }
 
         [Fact]

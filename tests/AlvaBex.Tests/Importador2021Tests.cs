@@ -46,7 +46,8 @@ namespace AlvaBex.Tests
                 Portal.Matricula2020(3, "3", "Pief", Portal.Escola2020(1, "9", true, "7", "Programa Integrado de Educação e Formação")),
                 Portal.Matricula2020(4, "4", "Nova", Portal.Escola2020(1, "9", true, "PRESC")),
                 Portal.Matricula2020(5, "5", "Renova", Portal.Escola2020(1, "9", true, "PRESC"), "<AnoAnterior><NivelEnsino>Pré-Escolar</NivelEnsino></AnoAnterior>"),
-                Portal.Matricula2020(6, "6", "Sec", Portal.Escola2020(1, "9", true, "10")));
+                Portal.Matricula2020(6, "6", "Sec", Portal.Escola2020(1, "9", true, "10")),
+                Portal.Matricula2020(7, "7", "SemAno", Portal.Escola2020(1, "9", true, "13")));
 
             var importador = new ImportadorMatriculasEletronicas2021_XMLOnly(2021, Bd.Ficheiro(xml), 90, 91, 92);
             importador.FicheirosSincronizados();
@@ -56,6 +57,7 @@ namespace AlvaBex.Tests
             Assert.Equal(new[] { 90, 91, 92, 1, 2, 14 }, linhas.Select(l => l.Ano));
             Assert.Equal(new[] { 0, 0, 0, 480, 480, 0 }, linhas.Select(l => l.CodigoCurso));
             Assert.Equal("10.º Ano, Ensino Secundário", linhas[5].AnoDescricao);
+            Assert.Equal(new[] { "", "Candidaturas que não foram importadas porque não foi possível detectar o ano da matricula.", "NIF: 7 // Aluno: SemAno Silva " }, importador.Log);
         }
 
         [Fact]

@@ -15,13 +15,14 @@ namespace AlvaBex.Tests
             var xml = Portal.ListaPrimeiroFormato(
                 Portal.MatriculaPrimeiroFormato(1, 123456789, "Rui", Portal.EscolaPrimeiroFormato(1, 1105158, true)),
                 Portal.MatriculaPrimeiroFormato(2, 987654321, "Eva", Portal.EscolaPrimeiroFormato(1, 1105158, true)),
-                Portal.MatriculaPrimeiroFormato(3, 111111111, "Sem", Portal.EscolaPrimeiroFormato(1, 1105158, true)));
+                Portal.MatriculaPrimeiroFormato(3, 111111111, "Sem", Portal.EscolaPrimeiroFormato(1, 1105158, true)),
+                Portal.MatriculaPrimeiroFormato(4, 444, "AnoX", Portal.EscolaPrimeiroFormato(1, 1105158, true)));
             var csv = Portal.CsvPosicional(Portal.LinhaPosicional(1, "PRESC", renovacao: "Sousa"),
-                                           Portal.LinhaPosicional(2, "4.º ano", paisMenores: "S"));
+                                           Portal.LinhaPosicional(2, "4.º ano", paisMenores: "S"), Portal.LinhaPosicional(4, "13.º ano"));
 
             var importador = new ImportadorMatriculasEletronicas(2021, Bd.Ficheiro(xml), Bd.Ficheiro(csv));
             Assert.True(importador.FicheirosSincronizados());
-            Assert.Equal("PRESC,4.º ano", importador.AnosQueVaiImportar());
+            Assert.Equal("PRESC,4.º ano,13.º ano", importador.AnosQueVaiImportar());
             importador.ProcessarDados();
 
             var geradas = importador.MatriculasGeradas();
@@ -32,7 +33,7 @@ namespace AlvaBex.Tests
             Assert.Equal((2, "Ensino Pré-Escolar, renovação", 480, 1105158, 160001), (linha.Ano, linha.AnoDescricao, linha.CodigoCurso, linha.CodigoEscola, linha.Agrupamento));
             var eva = geradas.Single(c => c.idMatriculaDoPortal == 2);
             Assert.Equal((0, true, 8, 521), (eva.PKAluno, eva.PaisMenoresEEstudantes, eva.Linhas.Single().Ano, eva.Linhas.Single().CodigoCurso));
-            Assert.Equal(new[] { "", "Candidaturas que não foram importadas porque não foi possível detectar o ano da matricula.", "NIF: 111111111 // Aluno: Sem Sousa ",
+            Assert.Equal(new[] { "", "Candidaturas que não foram importadas porque não foi possível detectar o ano da matricula.", "NIF: 111111111 // Aluno: Sem Sousa ", "NIF: 444 // Aluno: AnoX Sousa ",
                                  "", "Candidaturas que foram atualizadas.", "NIF: 123456789 // Aluno: Rui Sousa " }, importador.Log);
         }
     }

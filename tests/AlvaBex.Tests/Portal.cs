@@ -21,7 +21,7 @@ namespace AlvaBex.Tests
   </Matricula>";
 
         public static string Escola2020(int preferencia, string cod, bool colocado, string ano = "1", string modalidade = "Ensino Regular") =>
-            $"<Escola><Preferencia>{preferencia}</Preferencia><AnoEscolaridade>{ano}</AnoEscolaridade><Colocado>{colocado.ToString().ToLower()}</Colocado>" +
+            $"<Escola><Preferencia>{preferencia}</Preferencia>{(ano == null ? "" : $"<AnoEscolaridade>{ano}</AnoEscolaridade>")}<Colocado>{colocado.ToString().ToLower()}</Colocado>" +
             $"<NomeEscola>Escola {cod}</NomeEscola><CodEscola>{cod}</CodEscola><ModalidadeEnsino>{modalidade}</ModalidadeEnsino></Escola>";
 
         // ProxyXML2019

@@ -256,6 +256,12 @@ namespace AlvaBex.CentralMatriculas
                     
                     if(csvData.AnoEscolariedade.ToLower().StartsWith("t")) continue;
                     int anoEscolariedade = RetornaAno(csvData.AnoEscolariedade, matriculalAnoAnterior, csvData.IsProfissional);
+                    if (anoEscolariedade == 0)
+                    {
+                        idsNaoImportados.Add(m.IdMatricula);
+                        IdMatParaCandidatura.Remove(m.IdMatricula);
+                        continue;
+                    }
                     row.Linhas.ForEach(e => e.Ano = anoEscolariedade);
 
                     var oAno =

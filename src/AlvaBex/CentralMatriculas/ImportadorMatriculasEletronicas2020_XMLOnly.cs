@@ -146,7 +146,7 @@ namespace AlvaBex.CentralMatriculas {
 
                 if (escolaColocado2 == null) continue;
 
-                if (escolaColocado2.AnoEscolaridade.ToLower().StartsWith("t")) continue;
+                if (!string.IsNullOrEmpty(escolaColocado2.AnoEscolaridade) && escolaColocado2.AnoEscolaridade.ToLower().StartsWith("t")) continue;
 
                 CandidaturaEscolas ce = new CandidaturaEscolas();
                 ce.Irmaos = escolaColocado2.TemIrmaosAFrequentar.ToBoolean();
@@ -171,6 +171,12 @@ namespace AlvaBex.CentralMatriculas {
                 candM.PaisMenoresEEstudantes = StringToBool(mat.Aluno.FilhoPaisMenores);
                 bool isProfissional = IsProfissional(escolaColocado2);
                 int anoEscolariedade = RetornaAno(mat, escolaColocado2, isProfissional);
+                if (anoEscolariedade == 0)
+                {
+                    idsNaoImportados.Add(mat.IdMatricula);
+                    IdMatParaCandidatura.Remove(mat.IdMatricula);
+                    continue;
+                }
                 candM.Linhas.ForEach(e => e.Ano = anoEscolariedade);
                 var oAno = MunicipioSISOService.AnosCurriculares().FirstOrDefault(x => x.Item1 == anoEscolariedade);
                 if (oAno != null) candM.Linhas.ForEach(e => e.AnoDescricao = oAno.Item2);

@@ -208,6 +208,12 @@ namespace AlvaBex.CentralMatriculas
                 bool pief = IsPIEF(escolaListada);
 
                 int anoEscolariedade = RetornaAno(mat, escolaListada, profissional, cef, pief);
+                if (anoEscolariedade == 0)
+                {
+                    idsNaoImportados.Add(mat.IdMatricula);
+                    IdMatParaCandidatura.Remove(mat.IdMatricula);
+                    continue;
+                }
                 oCooked.Linhas.ForEach(e => e.Ano = anoEscolariedade);
                 oAno = MunicipioSISOService.AnosCurriculares().FirstOrDefault(x => x.Item1 == anoEscolariedade);
                 if (oAno != null)

@@ -225,6 +225,12 @@ namespace AlvaBex.CentralMatriculas
 
                     var descricao = c[1];
                     var descAno = RetornaAno(descricao, renovacao);
+                    if (descAno == 0)
+                    {
+                        idsNaoImportados.Add(id);
+                        IdMatParaCandidatura.Remove(id);
+                        continue;
+                    }
 
                     m.Linhas.ForEach(e => e.Ano = descAno);
 
