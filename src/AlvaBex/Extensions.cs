@@ -25,8 +25,8 @@ namespace AlvaBex
         {
             int i = cantConvertResult;
 
-            if (!string.IsNullOrEmpty(value))
-                Int32.TryParse(value, out i);
+            if (!string.IsNullOrEmpty(value) && !Int32.TryParse(value, out i))
+                i = cantConvertResult;
 
             return i;
         }
@@ -40,8 +40,8 @@ namespace AlvaBex
         {
             bool i = cantConvertResult;
 
-            if (!string.IsNullOrEmpty(value))
-                Boolean.TryParse(value, out i);
+            if (!string.IsNullOrEmpty(value) && !Boolean.TryParse(value, out i))
+                i = cantConvertResult;
 
             return i;
         }
