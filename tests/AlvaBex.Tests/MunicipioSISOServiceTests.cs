@@ -151,7 +151,7 @@ namespace AlvaBex.Tests
         public void ProvenienciaDasEscolasMISI()
         {
             Bd.Limpar();
-            Bd.Executar("insert into Escolas_MISI values (1105158, 160001, '13030101'), (1200001, 170001, '13120101'), (1300001, null, '13030103')",
+            Bd.Executar("insert into Escolas_MISI values (1105158, 160001, '13030101'), (1200001, 170001, '13120101'), (1300001, null, '13030103'), (1010001, 180001, '01060101')",
                         "insert into EscolasPrivado_MISI values ('1303123'), ('1300123')");
 
             Assert.Equal(new[] { "Escola pública do concelho", "Escola pública fora do concelho", "Escola privada do concelho", "Escola privada fora do concelho", "Sem proveniência" },
@@ -161,6 +161,8 @@ namespace AlvaBex.Tests
             var privadas = new EscolasPrivado_MisiCollection().Load().ToList();
             Assert.Equal(new[] { "Escola pública do concelho", "Escola pública fora do concelho", "Escola pública do concelho", "Escola privada do concelho", "Escola privada fora do concelho", "Sem proveniência", "Sem proveniência" },
                          new[] { 160001, 170001, 1105158, 1303123, 1300123, 999, 0 }.Select(c => MunicipioSISOService.RetornaProvenienciaV2(publicas, privadas, 1303, c)));
+            Assert.Equal(("Escola pública do concelho", "Escola pública do concelho"),
+                         (MunicipioSISOService.RetornaProveniencia(106, 180001), MunicipioSISOService.RetornaProvenienciaV2(publicas, privadas, 106, 180001)));
         }
 
         [Fact]

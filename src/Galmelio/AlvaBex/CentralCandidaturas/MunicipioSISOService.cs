@@ -610,10 +610,10 @@ namespace AlvaBex.CentralCandidaturas
                 Escolas_Misi ee = escolasPorAgrupamento[0];
                 string codigoDoMunicipio = ee.Freguesia.Substring(0, 4);
 
-                if (codigoDoMunicipio == codigoMunicipio.ToString())
+                if (codigoDoMunicipio == codigoMunicipio.ToString("0000"))
                     return "Escola pública do concelho";
 
-                if (codigoDoMunicipio != codigoMunicipio.ToString())
+                if (codigoDoMunicipio != codigoMunicipio.ToString("0000"))
                     return "Escola pública fora do concelho";
             }
 
@@ -623,10 +623,10 @@ namespace AlvaBex.CentralCandidaturas
                 Escolas_Misi ee = escolasPorCodigo[0];
                 string codigoDoMunicipio = ee.Freguesia.Substring(0, 4);
 
-                if (codigoDoMunicipio == codigoMunicipio.ToString())
+                if (codigoDoMunicipio == codigoMunicipio.ToString("0000"))
                     return "Escola pública do concelho";
 
-                if (codigoDoMunicipio != codigoMunicipio.ToString())
+                if (codigoDoMunicipio != codigoMunicipio.ToString("0000"))
                     return "Escola pública fora do concelho";
             }
 
@@ -638,10 +638,10 @@ namespace AlvaBex.CentralCandidaturas
                 EscolasPrivado_Misi c0 = escolasPrivadas[0];
                 string codigoDoMunicipio = c0.Codigo.Substring(0, 4);
 
-                if (codigoDoMunicipio == codigoMunicipio.ToString())
+                if (codigoDoMunicipio == codigoMunicipio.ToString("0000"))
                     return "Escola privada do concelho";
 
-                if (codigoDoMunicipio != codigoMunicipio.ToString())
+                if (codigoDoMunicipio != codigoMunicipio.ToString("0000"))
                     return "Escola privada fora do concelho";
             }
 
@@ -674,10 +674,10 @@ namespace AlvaBex.CentralCandidaturas
                 Escolas_Misi cur = escolasMISIPublica[0];
                 string codigoDoMunicipio = cur.Freguesia.Substring(0, 4); 
 
-                if (codigoDoMunicipio == codigoMunicipio.ToString())
+                if (codigoDoMunicipio == codigoMunicipio.ToString("0000"))
                     return "Escola pública do concelho";
 
-                if (codigoDoMunicipio != codigoMunicipio.ToString())
+                if (codigoDoMunicipio != codigoMunicipio.ToString("0000"))
                     return "Escola pública fora do concelho";
             }
             else if (escolasMISIPrivada.Count > 0)
@@ -685,10 +685,10 @@ namespace AlvaBex.CentralCandidaturas
                 EscolasPrivado_Misi cur = escolasMISIPrivada[0];
                 string codigoDoMunicipio = cur.Codigo.Substring(0, 4);
 
-                if (codigoDoMunicipio == codigoMunicipio.ToString())
+                if (codigoDoMunicipio == codigoMunicipio.ToString("0000"))
                     return "Escola privada do concelho";
 
-                if (codigoDoMunicipio != codigoMunicipio.ToString())
+                if (codigoDoMunicipio != codigoMunicipio.ToString("0000"))
                     return "Escola privada fora do concelho";
             }
 
