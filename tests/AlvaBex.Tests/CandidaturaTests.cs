@@ -34,6 +34,7 @@ namespace AlvaBex.Tests
             var cab = new CandidaturaCab
             {
                 AnoLetivo = 2021, NomeAluno = "Rui", Processo = 5, Repetente = true, ImportadaDoPortal = true, MoaradaAluno = "Rua A", CodigoPostalAluno = "4700-012", LocalidadeAluno = "Braga",
+                EmailEncEduc = "ee@x.pt", TelemovelEncEduc = "912345678", ParentescoEncEduc = 2,
                 LinhasCandidatura = new List<CandidaturaLinha>
                 {
                     new CandidaturaLinha { OrdemPreferencia = 1, CodigoAgrupamento = 1, AnoCurricular = 5, SitInfluenciaMoradaAluno = 1 },
@@ -53,6 +54,7 @@ namespace AlvaBex.Tests
 
             var pre = CandidaturaCab.NovaCandidaturaParaOPre(cab);
             Assert.Equal((2021, "Rui", 5, "Rua A", 1, false, false), (pre.AnoLetivo, pre.NomeAluno, pre.Processo, pre.MoaradaAluno, pre.CodAnoAnterior, pre.Repetente, pre.ImportadaDoPortal));
+            Assert.Equal(("ee@x.pt", "912345678", 2), (pre.EmailEncEduc, pre.TelemovelEncEduc, pre.ParentescoEncEduc));
             Assert.Empty(pre.LinhasCandidatura);
         }
 

@@ -165,6 +165,7 @@ namespace AlvaBex.CentralCandidaturas
                 CriadaPelaCentral = false,
                 DataNascimento = candidatura.DataNascimento,
                 DocumentoIDEncEduc = candidatura.DocumentoIDEncEduc,
+                EmailEncEduc = candidatura.EmailEncEduc,
                 ImportadaDoPortal = false,
                 LocalidadeAluno = candidatura.LocalidadeAluno,
                 LocalidadeResidenciaEncEduc = candidatura.LocalidadeResidenciaEncEduc,
@@ -178,10 +179,12 @@ namespace AlvaBex.CentralCandidaturas
                 NomeEncEduc = candidatura.NomeEncEduc,
                 NumeroDeIdentificacao = candidatura.NumeroDeIdentificacao,
                 PaisEstudantesMenores = candidatura.PaisEstudantesMenores,
+                ParentescoEncEduc = candidatura.ParentescoEncEduc,
                 PkAluno = candidatura.PkAluno,
                 Processo = candidatura.Processo,
                 Proveniencia = candidatura.Proveniencia,
                 Repetente = false,
+                TelemovelEncEduc = candidatura.TelemovelEncEduc,
                 TipoDocIDEncEduc = candidatura.TipoDocIDEncEduc
             };
             return novaCandidatura;
