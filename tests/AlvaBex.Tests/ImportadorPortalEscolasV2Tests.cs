@@ -101,13 +101,16 @@ namespace AlvaBex.Tests
         public void PreferenciasComAgrupamentoEMunicipio()
         {
             Semear();
-            var xml = Portal.ListaPrimeiroFormato(Portal.MatriculaPrimeiroFormato(1, 123456789, "Rui", Preferencias));
+            var matricula = Portal.MatriculaPrimeiroFormato(1, 123456789, "Rui", Preferencias);
+            var csv = Portal.CsvPosicional(Portal.LinhaPosicional(1, "1.º ano"));
 
-            var linhas = Importar(xml, Portal.CsvPosicional(Portal.LinhaPosicional(1, "1.º ano"))).CandidaturasGeradas().Single().LinhasCandidatura;
+            var linhas = Importar(Portal.ListaPrimeiroFormato(matricula), csv).CandidaturasGeradas().Single().LinhasCandidatura;
 
             Assert.Equal(new[] { (1105158, 160001, 1303), (1200001, 170001, 1312), (1300123, 1300123, 0) },
                          linhas.Select(l => (l.CodigoEscola, l.CodigoAgrupamento, l.CodigoMunicipio)));
             Assert.Equal(new[] { "Inglês", "Educação Moral e Religiosa" }, linhas[0].DisciplinasDesejadas);
+            var repetida = Importar(Portal.ListaPrimeiroFormato(matricula, matricula), csv).CandidaturasGeradas().Single().LinhasCandidatura;
+            Assert.Equal(linhas.Select(l => (l.OrdemPreferencia, l.DisciplinasDesejadas.Count)), repetida.Select(l => (l.OrdemPreferencia, l.DisciplinasDesejadas.Count)));
         }
 
         [Fact]

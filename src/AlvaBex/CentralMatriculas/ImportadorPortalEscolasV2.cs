@@ -239,7 +239,8 @@ namespace AlvaBex.CentralMatriculas
                     if (varMatriculaE == null) // CASO NAO HAJA PREFERENCIA CRIADA, É IGNORADO
                         continue;
                     CandidaturaLinha oEscola = varCandidaturaCabeca.LinhasCandidatura.FirstOrDefault(e => e.OrdemPreferencia == preferencia);
-                    if (oEscola == null)
+                    bool linhaNova = oEscola == null;
+                    if (linhaNova)
                         oEscola = new CandidaturaLinha();
                     oEscola.NumeroDeIdentificacao = varCandidaturaCabeca.NumeroDeIdentificacao;
                     oEscola.TemIrmaosNaEscola = Convert.ToBoolean(varMatriculaE.TemIrmaosAFrequentar);
@@ -287,8 +288,10 @@ namespace AlvaBex.CentralMatriculas
                         oEscola.CodigoCurso = varMatCodCurso;
                         oEscola.CursoProfissional = varMatCursoProfissional;
                     }
+                    oEscola.DisciplinasDesejadas.Clear();
                     oEscola.DisciplinasDesejadas.AddRange(disciplinasDesejadas);
-                    varCandidaturaCabeca.LinhasCandidatura.Add(oEscola);
+                    if (linhaNova)
+                        varCandidaturaCabeca.LinhasCandidatura.Add(oEscola);
                 }
                 IdMatParaCandidatura[varMatricula.IdMatricula] = varCandidaturaCabeca;
             }
@@ -866,7 +869,7 @@ namespace AlvaBex.CentralMatriculas
             {
                 int teste = 0;
                 Int32.TryParse(cp3.PadLeft(3, '0'), out teste);
-                finalCP = finalCP + "-" + (teste > 0 ? cp3.PadLeft(3, '0') : "0000");
+                finalCP = finalCP + "-" + (teste > 0 ? cp3.PadLeft(3, '0') : "000");
             }
             else
                 finalCP = finalCP + "-000";
