@@ -83,14 +83,14 @@ namespace AlvaBex.CentralMatriculas
 
             foreach (Matricula mat in XmlData.Matricula)
             {
-                CandidaturaMatricula oCooked = null;
+                CandidaturaMatricula candidatura = null;
                 int pk = MunicipioSISOService.TryToLoadAluno(mat.Aluno.NumNif.ToString(), mat.Aluno.NumDoc);
                 int processo = 0;
                 if (pk != 0)
                 {
                     processo = MunicipioSISOService.RetornaNrProcesso(pk);
-                    oCooked = new CandidaturaMatricula();
-                    oCooked.PreLoad();
+                    candidatura = new CandidaturaMatricula();
+                    candidatura.PreLoad();
 
                     Escola escolaPreferencia = mat.Escola.FirstOrDefault(x => x.Preferencia == -1);
 
@@ -99,16 +99,16 @@ namespace AlvaBex.CentralMatriculas
                         Escolas_Misi esc = new Escolas_Misi(Escolas_Misi.Columns.Cod_Escola, escolaPreferencia.CodEscola);
                         if (!esc.IsNew)
                         {
-                            oCooked.CodAgrupamentoAtual = esc.Agrup_Id;
-                            oCooked.CodEscolaAtual = esc.Cod_Escola;
+                            candidatura.CodAgrupamentoAtual = esc.Agrup_Id;
+                            candidatura.CodEscolaAtual = esc.Cod_Escola;
                         }
                         else
                         {
                             EscolasPrivado_Misi priv = new EscolasPrivado_Misi(EscolasPrivado_Misi.Columns.Codigo, escolaPreferencia.CodEscola);
                             if (!priv.IsNew)
                             {
-                                oCooked.CodAgrupamentoAtual = Convert.ToInt32(priv.Codigo);
-                                oCooked.CodEscolaAtual = Convert.ToInt32(priv.Codigo);
+                                candidatura.CodAgrupamentoAtual = Convert.ToInt32(priv.Codigo);
+                                candidatura.CodEscolaAtual = Convert.ToInt32(priv.Codigo);
                             }
                         }
                     }
@@ -117,16 +117,16 @@ namespace AlvaBex.CentralMatriculas
                         // ajustar o ano passa pois a candidatura da escola usada no site de inscricoes para carregar os dados
                         // podia estar na matricula anterior 
                         Dictionary<int, int> dics = RetornaAgrupamentoEscolaMISI(anoL - 1, pk);
-                        oCooked.CodAgrupamentoAtual = dics.First().Key;
-                        oCooked.CodEscolaAtual = dics.First().Value;
+                        candidatura.CodAgrupamentoAtual = dics.First().Key;
+                        candidatura.CodEscolaAtual = dics.First().Value;
                     }
 
                 }
 
-                if (oCooked == null)
+                if (candidatura == null)
                 {
-                    oCooked = new CandidaturaMatricula();
-                    oCooked.PreLoad();
+                    candidatura = new CandidaturaMatricula();
+                    candidatura.PreLoad();
                 }
                 else
                 {
@@ -135,44 +135,44 @@ namespace AlvaBex.CentralMatriculas
 
 
                 if (IdMatParaCandidatura.ContainsKey(mat.IdMatricula))
-                    oCooked = IdMatParaCandidatura[mat.IdMatricula];
+                    candidatura = IdMatParaCandidatura[mat.IdMatricula];
                 else
-                    IdMatParaCandidatura.Add(mat.IdMatricula, oCooked);
+                    IdMatParaCandidatura.Add(mat.IdMatricula, candidatura);
 
-                oCooked.PKAluno = pk;
-                oCooked.Processo = processo;
+                candidatura.PKAluno = pk;
+                candidatura.Processo = processo;
 
-                oCooked.NomeAluno = RemoveEspacosDuplicados(mat.Aluno.NomeProprio + " " + mat.Aluno.Apelido);
-                oCooked.CodigoPostalAluno = TrataCodigoPostal(mat.Aluno.Cp4, mat.Aluno.Cp3);
-                oCooked.LocalidadeAluno = mat.Aluno.LocalPostal;
-                oCooked.MoradaAluno = mat.Aluno.Morada;
-                oCooked.CEI = mat.Aluno.Pei.ToBoolean();
-                oCooked.numeroDeIdentificacao = mat.Aluno.NumNif.ToString();
-                oCooked.DataNascimentoAluno = Convert.ToDateTime(mat.Aluno.DataNascimento);
+                candidatura.NomeAluno = RemoveEspacosDuplicados(mat.Aluno.NomeProprio + " " + mat.Aluno.Apelido);
+                candidatura.CodigoPostalAluno = TrataCodigoPostal(mat.Aluno.Cp4, mat.Aluno.Cp3);
+                candidatura.LocalidadeAluno = mat.Aluno.LocalPostal;
+                candidatura.MoradaAluno = mat.Aluno.Morada;
+                candidatura.CEI = mat.Aluno.Pei.ToBoolean();
+                candidatura.numeroDeIdentificacao = mat.Aluno.NumNif.ToString();
+                candidatura.DataNascimentoAluno = Convert.ToDateTime(mat.Aluno.DataNascimento);
 
                 if (mat.EncarregadoEducacao != null)
                 {
-                    oCooked.NomeEncEduc = mat.EncarregadoEducacao.NomeProprio + " " + mat.EncarregadoEducacao.Apelido;
-                    oCooked.DocumentoIDEncEduc = mat.EncarregadoEducacao.NumDoc;
+                    candidatura.NomeEncEduc = mat.EncarregadoEducacao.NomeProprio + " " + mat.EncarregadoEducacao.Apelido;
+                    candidatura.DocumentoIDEncEduc = mat.EncarregadoEducacao.NumDoc;
                     if (mat.EncarregadoEducacao.TipoDoc == 8)
-                        oCooked.TipoDocIDEncEduc = 5;
+                        candidatura.TipoDocIDEncEduc = 5;
                     else if (mat.EncarregadoEducacao.TipoDoc == 04)
-                        oCooked.TipoDocIDEncEduc = 1;
+                        candidatura.TipoDocIDEncEduc = 1;
                     else if (mat.EncarregadoEducacao.TipoDoc == 02)
-                        oCooked.TipoDocIDEncEduc = 3;
+                        candidatura.TipoDocIDEncEduc = 3;
                     else
-                        oCooked.TipoDocIDEncEduc = 9;
+                        candidatura.TipoDocIDEncEduc = 9;
 
-                    oCooked.MoaradaResidenciaEncEduc = mat.EncarregadoEducacao.MoradaResidencia;
-                    oCooked.CodigoPostalResidenciaEncEduc = TrataCodigoPostal(mat.EncarregadoEducacao.Cp4Residencia, mat.EncarregadoEducacao.Cp3Residencia);
-                    oCooked.LocalidadeResidenciaEncEduc = mat.EncarregadoEducacao.LocalPostalResidencia;
+                    candidatura.MoaradaResidenciaEncEduc = mat.EncarregadoEducacao.MoradaResidencia;
+                    candidatura.CodigoPostalResidenciaEncEduc = TrataCodigoPostal(mat.EncarregadoEducacao.Cp4Residencia, mat.EncarregadoEducacao.Cp3Residencia);
+                    candidatura.LocalidadeResidenciaEncEduc = mat.EncarregadoEducacao.LocalPostalResidencia;
                 }
-                oCooked.ImportadaDoPortal = true;
-                oCooked.AnoLetivo = anoL;
-                oCooked.idMatriculaDoPortal = mat.IdMatricula;
+                candidatura.ImportadaDoPortal = true;
+                candidatura.AnoLetivo = anoL;
+                candidatura.idMatriculaDoPortal = mat.IdMatricula;
 
 
-                oCooked.Linhas.Clear();
+                candidatura.Linhas.Clear();
                 Escola escolaListada = mat.Escola.FirstOrDefault(e => e.Colocado);
 
                 if (escolaListada == null)
@@ -189,18 +189,18 @@ namespace AlvaBex.CentralMatriculas
                 if (escolaListada.FrequentaReligiaoEMoral.ToBoolean())
                     oEscola.Opcoes = "Educação Moral e Religiosa";
 
-                oCooked.Linhas.Add(oEscola);
+                candidatura.Linhas.Add(oEscola);
 
                 if (mat.InformacaoAdicional != null)
                 {
-                    oCooked.EscalaoAbonoFamilia = mat.InformacaoAdicional.EscalaoAbonoFamilia;
+                    candidatura.EscalaoAbonoFamilia = mat.InformacaoAdicional.EscalaoAbonoFamilia;
                 }
 
 
-                IdMatParaCandidatura[mat.IdMatricula] = oCooked; // Aqui estou a sobreescrever alguns dados da matricula original com dados
-                                                                 // do ficheiro que foi processado antes
+                IdMatParaCandidatura[mat.IdMatricula] = candidatura; // Aqui estou a sobreescrever alguns dados da matricula original com dados
+                                                                     // do ficheiro que foi processado antes
 
-                oCooked.PaisMenoresEEstudantes = StringToBool(mat.Aluno.FilhoPaisMenores);
+                candidatura.PaisMenoresEEstudantes = StringToBool(mat.Aluno.FilhoPaisMenores);
 
                 Tuple<int, string> oAno = null;
                 bool profissional = IsProfissional(escolaListada);
@@ -214,25 +214,25 @@ namespace AlvaBex.CentralMatriculas
                     IdMatParaCandidatura.Remove(mat.IdMatricula);
                     continue;
                 }
-                oCooked.Linhas.ForEach(e => e.Ano = anoEscolariedade);
+                candidatura.Linhas.ForEach(e => e.Ano = anoEscolariedade);
                 oAno = MunicipioSISOService.AnosCurriculares().FirstOrDefault(x => x.Item1 == anoEscolariedade);
                 if (oAno != null)
-                    oCooked.Linhas.ForEach(e => e.AnoDescricao = oAno.Item2);
+                    candidatura.Linhas.ForEach(e => e.AnoDescricao = oAno.Item2);
 
                 if (!profissional && !cef && !pief && !anoEscolariedade.IsIn(new[] { 14, 15, 16 }))
                 {
                     var oCurso = MunicipioSISOService.CursosPorAno(anoEscolariedade)[0];
-                    oCooked.Linhas.ForEach(e => e.CodigoCurso = oCurso.Item1);
-                    oCooked.Linhas.ForEach(e => e.Curso = oCurso.Item2);
+                    candidatura.Linhas.ForEach(e => e.CodigoCurso = oCurso.Item1);
+                    candidatura.Linhas.ForEach(e => e.Curso = oCurso.Item2);
                 }
 
                 string parentEnc = mat.Aluno.TipoRelacaoEE;
 
-                oCooked.ParentescoEncEdu = GetParentesco(oCooked.ParentescoEncEdu, parentEnc);
+                candidatura.ParentescoEncEdu = GetParentesco(candidatura.ParentescoEncEdu, parentEnc);
 
-                oCooked.NomeCurso = escolaListada.Curso;
+                candidatura.NomeCurso = escolaListada.Curso;
 
-                oCooked.DataValidadeDocIdentAluno = mat.Aluno.DataValidadeDoc;
+                candidatura.DataValidadeDocIdentAluno = mat.Aluno.DataValidadeDoc;
             }
 
             LogIdsNaoImportados();

@@ -93,7 +93,7 @@ namespace AlvaBex.CentralMatriculas
 
             foreach (var xMat in lMats)
             {
-                Candidatura candidaturaLog = null;
+                Candidatura candidatura = null;
 
                 //Quando a matricula de um aluno que já andava a estudar em TEIP for registada no ANVIR, o aluno já existe na base de dados do SISO.
                 //Por isso tem de ser associado o PKAluno ao (Dados Pessoais e de Família) e o Processo (IdCandidatura) ao Processo da Candidatura
@@ -103,89 +103,89 @@ namespace AlvaBex.CentralMatriculas
                 {
                     var Ano = cdict.Try(xMat.IdMatricula, 0);
                     nrProcesso = MunicipioSISOService.RetornaNrProcesso(pkAluno);
-                    candidaturaLog = new Candidatura();
-                    candidaturaLog.PreLoad();
+                    candidatura = new Candidatura();
+                    candidatura.PreLoad();
                     var escola = xMat.Escola.FirstOrDefault(x => x.Preferencia == -1);
                     if (escola != null)
                     {
                         var escolaMISI = new Escolas_Misi(Escolas_Misi.Columns.Cod_Escola, escola.CodEscola);
                         if (!escolaMISI.IsNew)
                         {
-                            candidaturaLog.CodAgrupamentoAtual = escolaMISI.Agrup_Id;
-                            candidaturaLog.CodEscolaAtual = escolaMISI.Cod_Escola;
+                            candidatura.CodAgrupamentoAtual = escolaMISI.Agrup_Id;
+                            candidatura.CodEscolaAtual = escolaMISI.Cod_Escola;
                         }
                         else
                         {
                             var escolaPrivMISI = new EscolasPrivado_Misi(EscolasPrivado_Misi.Columns.Codigo, escola.CodEscola);
                             if (!escolaPrivMISI.IsNew)
                             {
-                                candidaturaLog.CodAgrupamentoAtual = Convert.ToInt32(escolaPrivMISI.Codigo);
-                                candidaturaLog.CodEscolaAtual = Convert.ToInt32(escolaPrivMISI.Codigo);
+                                candidatura.CodAgrupamentoAtual = Convert.ToInt32(escolaPrivMISI.Codigo);
+                                candidatura.CodEscolaAtual = Convert.ToInt32(escolaPrivMISI.Codigo);
                             }
                         }
                     }
                     else
                     {
                         var dictMISIID = RetornaAgrupamentoEscolaMISI(anoL - 1, pkAluno);
-                        candidaturaLog.CodAgrupamentoAtual = dictMISIID.First().Key;
-                        candidaturaLog.CodEscolaAtual = dictMISIID.First().Value;
+                        candidatura.CodAgrupamentoAtual = dictMISIID.First().Key;
+                        candidatura.CodEscolaAtual = dictMISIID.First().Value;
                     }
                 }
-                if (candidaturaLog == null)
+                if (candidatura == null)
                 {
-                    candidaturaLog = new Candidatura();
-                    candidaturaLog.PreLoad();
+                    candidatura = new Candidatura();
+                    candidatura.PreLoad();
                 }
                 else
                 {
                     logsAtualizados.Add(string.Format("NIF: {0} // Aluno: {1} ", xMat.Aluno.NumNif, RemoveEspacosDuplicados(xMat.Aluno.NomeProprio + " " + xMat.Aluno.Apelido)));
                 }
                 if (IdMatParaCandidatura.ContainsKey(xMat.IdMatricula))
-                    candidaturaLog = IdMatParaCandidatura[xMat.IdMatricula];
+                    candidatura = IdMatParaCandidatura[xMat.IdMatricula];
                 else
-                    IdMatParaCandidatura.Add(xMat.IdMatricula, candidaturaLog);
+                    IdMatParaCandidatura.Add(xMat.IdMatricula, candidatura);
 
-                candidaturaLog.PKAluno = pkAluno;
-                candidaturaLog.Processo = nrProcesso;
-                candidaturaLog.NomeAluno = RemoveEspacosDuplicados(xMat.Aluno.NomeProprio + " " + xMat.Aluno.Apelido);
-                candidaturaLog.CodigoPostalAluno = TrataCodigoPostal(xMat.Aluno.Cp4, xMat.Aluno.Cp3);
-                candidaturaLog.LocalidadeAluno = xMat.Aluno.LocalPostal;
-                candidaturaLog.MoradaAluno = xMat.Aluno.Morada;
-                candidaturaLog.CEI = Convert.ToBoolean(xMat.InformacaoAdicional.NecessEducativasEspeciais);
+                candidatura.PKAluno = pkAluno;
+                candidatura.Processo = nrProcesso;
+                candidatura.NomeAluno = RemoveEspacosDuplicados(xMat.Aluno.NomeProprio + " " + xMat.Aluno.Apelido);
+                candidatura.CodigoPostalAluno = TrataCodigoPostal(xMat.Aluno.Cp4, xMat.Aluno.Cp3);
+                candidatura.LocalidadeAluno = xMat.Aluno.LocalPostal;
+                candidatura.MoradaAluno = xMat.Aluno.Morada;
+                candidatura.CEI = Convert.ToBoolean(xMat.InformacaoAdicional.NecessEducativasEspeciais);
                 if (!string.IsNullOrWhiteSpace(xMat.Aluno.NumPorta))
-                    candidaturaLog.MoradaAluno = candidaturaLog.MoradaAluno + " Nº " + xMat.Aluno.NumPorta;
+                    candidatura.MoradaAluno = candidatura.MoradaAluno + " Nº " + xMat.Aluno.NumPorta;
                 if (!string.IsNullOrWhiteSpace(xMat.Aluno.AndarLado))
-                    candidaturaLog.MoradaAluno = candidaturaLog.MoradaAluno + ", " + xMat.Aluno.AndarLado;
-                candidaturaLog.numeroDeIdentificacao = xMat.Aluno.NumNif.ToString();
-                candidaturaLog.DataNascimentoAluno = Convert.ToDateTime(xMat.Aluno.DataNascimento);
-                candidaturaLog.NomeEncEduc = xMat.EncarregadoEducacao.NomeProprio + " " + xMat.EncarregadoEducacao.Apelido;
-                candidaturaLog.DocumentoIDEncEduc = xMat.EncarregadoEducacao.NumDoc;
+                    candidatura.MoradaAluno = candidatura.MoradaAluno + ", " + xMat.Aluno.AndarLado;
+                candidatura.numeroDeIdentificacao = xMat.Aluno.NumNif.ToString();
+                candidatura.DataNascimentoAluno = Convert.ToDateTime(xMat.Aluno.DataNascimento);
+                candidatura.NomeEncEduc = xMat.EncarregadoEducacao.NomeProprio + " " + xMat.EncarregadoEducacao.Apelido;
+                candidatura.DocumentoIDEncEduc = xMat.EncarregadoEducacao.NumDoc;
                 if (xMat.EncarregadoEducacao.TipoDoc == 8)
-                    candidaturaLog.TipoDocIDEncEduc = 5;
+                    candidatura.TipoDocIDEncEduc = 5;
                 else if (xMat.EncarregadoEducacao.TipoDoc == 4)
-                    candidaturaLog.TipoDocIDEncEduc = 1;
+                    candidatura.TipoDocIDEncEduc = 1;
                 else if (xMat.EncarregadoEducacao.TipoDoc == 2)
-                    candidaturaLog.TipoDocIDEncEduc = 3;
+                    candidatura.TipoDocIDEncEduc = 3;
                 else
-                    candidaturaLog.TipoDocIDEncEduc = 9;
-                candidaturaLog.MoaradaResidenciaEncEduc = xMat.EncarregadoEducacao.MoradaResidencia;
+                    candidatura.TipoDocIDEncEduc = 9;
+                candidatura.MoaradaResidenciaEncEduc = xMat.EncarregadoEducacao.MoradaResidencia;
                 if (!string.IsNullOrWhiteSpace(xMat.EncarregadoEducacao.NumPortaResidencia))
-                    candidaturaLog.MoaradaResidenciaEncEduc = candidaturaLog.MoaradaResidenciaEncEduc + " Nº " + xMat.EncarregadoEducacao.NumPortaResidencia;
+                    candidatura.MoaradaResidenciaEncEduc = candidatura.MoaradaResidenciaEncEduc + " Nº " + xMat.EncarregadoEducacao.NumPortaResidencia;
                 if (!string.IsNullOrWhiteSpace(xMat.EncarregadoEducacao.AndarLadoResidencia))
-                    candidaturaLog.MoaradaResidenciaEncEduc = candidaturaLog.MoaradaResidenciaEncEduc + ", " + xMat.EncarregadoEducacao.AndarLadoResidencia;
-                candidaturaLog.CodigoPostalResidenciaEncEduc = TrataCodigoPostal(xMat.EncarregadoEducacao.Cp4Residencia, xMat.EncarregadoEducacao.Cp3Residencia);
-                candidaturaLog.LocalidadeResidenciaEncEduc = xMat.EncarregadoEducacao.LocalPostalResidencia;
-                candidaturaLog.MoaradaTrabalhoEncEduc = xMat.EncarregadoEducacao.MoradaTrabalho;
+                    candidatura.MoaradaResidenciaEncEduc = candidatura.MoaradaResidenciaEncEduc + ", " + xMat.EncarregadoEducacao.AndarLadoResidencia;
+                candidatura.CodigoPostalResidenciaEncEduc = TrataCodigoPostal(xMat.EncarregadoEducacao.Cp4Residencia, xMat.EncarregadoEducacao.Cp3Residencia);
+                candidatura.LocalidadeResidenciaEncEduc = xMat.EncarregadoEducacao.LocalPostalResidencia;
+                candidatura.MoaradaTrabalhoEncEduc = xMat.EncarregadoEducacao.MoradaTrabalho;
                 if (!string.IsNullOrWhiteSpace(xMat.EncarregadoEducacao.NumPortaTrabalho))
-                    candidaturaLog.MoaradaTrabalhoEncEduc = candidaturaLog.MoaradaTrabalhoEncEduc + " Nº " + xMat.EncarregadoEducacao.NumPortaTrabalho;
+                    candidatura.MoaradaTrabalhoEncEduc = candidatura.MoaradaTrabalhoEncEduc + " Nº " + xMat.EncarregadoEducacao.NumPortaTrabalho;
                 if (!string.IsNullOrWhiteSpace(xMat.EncarregadoEducacao.AndarLadoTrabalho))
-                    candidaturaLog.MoaradaTrabalhoEncEduc = candidaturaLog.MoaradaTrabalhoEncEduc + ", " + xMat.EncarregadoEducacao.AndarLadoTrabalho;
-                candidaturaLog.CodigoPostalTrabalhoEncEduc = TrataCodigoPostal(xMat.EncarregadoEducacao.Cp4Trabalho, xMat.EncarregadoEducacao.Cp3Trabalho);
-                candidaturaLog.LocalidadeTrabalhoEncEduc = xMat.EncarregadoEducacao.LocalPostalTrabalho;
-                candidaturaLog.ImportadaDoPortal = true;
-                candidaturaLog.AnoLetivo = anoL;
-                candidaturaLog.idMatriculaDoPortal = xMat.IdMatricula;
-                candidaturaLog.Linhas.Clear();
+                    candidatura.MoaradaTrabalhoEncEduc = candidatura.MoaradaTrabalhoEncEduc + ", " + xMat.EncarregadoEducacao.AndarLadoTrabalho;
+                candidatura.CodigoPostalTrabalhoEncEduc = TrataCodigoPostal(xMat.EncarregadoEducacao.Cp4Trabalho, xMat.EncarregadoEducacao.Cp3Trabalho);
+                candidatura.LocalidadeTrabalhoEncEduc = xMat.EncarregadoEducacao.LocalPostalTrabalho;
+                candidatura.ImportadaDoPortal = true;
+                candidatura.AnoLetivo = anoL;
+                candidatura.idMatriculaDoPortal = xMat.IdMatricula;
+                candidatura.Linhas.Clear();
 
                 var xEscola = xMat.Escola.FirstOrDefault(e => e.Colocado);
                 if (xEscola == null)
@@ -201,10 +201,10 @@ namespace AlvaBex.CentralMatriculas
                 if (Convert.ToBoolean(xMat.InformacaoAdicional.FrequentaReligiaoEMoral))
                     cEscola.Opcoes = "Educação Moral e Religiosa";
 
-                candidaturaLog.Linhas.Add(cEscola);
-                candidaturaLog.EscalaoAbonoFamilia = xMat.InformacaoAdicional.EscalaoAbonoFamilia;
+                candidatura.Linhas.Add(cEscola);
+                candidatura.EscalaoAbonoFamilia = xMat.InformacaoAdicional.EscalaoAbonoFamilia;
 
-                IdMatParaCandidatura[xMat.IdMatricula] = candidaturaLog;
+                IdMatParaCandidatura[xMat.IdMatricula] = candidatura;
             }
 
             foreach (var c in CsvData)
