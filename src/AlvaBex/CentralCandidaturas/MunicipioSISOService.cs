@@ -21,25 +21,25 @@ namespace AlvaBex.CentralCandidaturas
         #region METODOS SISO
 
         #region METODOS SISO
-        public static Candidatura Save(Candidatura candidaturas)
+        public static Candidatura Save(Candidatura candidatura)
         {
             using (var session = DB.GetSession())
             {
-                if (candidaturas.isNew())
+                if (candidatura.isNew())
                 {
-                    candidaturas.CreatedOn = DateTime.Now;
-                    candidaturas.UpdatedOn = DateTime.Now;
-                    session.Insert<Candidatura>(candidaturas);
-                    return candidaturas;
+                    candidatura.CreatedOn = DateTime.Now;
+                    candidatura.UpdatedOn = DateTime.Now;
+                    session.Insert<Candidatura>(candidatura);
+                    return candidatura;
                 }
                 else
                 {
-                    //caso haja importações do portal a criar registos o processo de renovações falha no datetime do candidaturas.CreatedOn
-                     if (candidaturas.CreatedOn == DateTime.MinValue)
-                        candidaturas.CreatedOn = DateTime.Now;
-                    candidaturas.UpdatedOn = DateTime.Now;
-                    session.Update<Candidatura>(candidaturas);
-                    return candidaturas;
+                    //caso haja importações do portal a criar registos o processo de renovações falha no datetime do candidatura.CreatedOn
+                     if (candidatura.CreatedOn == DateTime.MinValue)
+                        candidatura.CreatedOn = DateTime.Now;
+                    candidatura.UpdatedOn = DateTime.Now;
+                    session.Update<Candidatura>(candidatura);
+                    return candidatura;
                 }
             }
         }
@@ -121,8 +121,7 @@ namespace AlvaBex.CentralCandidaturas
 
                     foreach (int ano in lAno)//  percorre cada um dos anos curriculares e verifica se existe duplicidade
                     {
-                        Func<Candidatura, bool> existeDuplicidade = null;
-                        existeDuplicidade = x => x.CodAno == ano;
+                        Func<Candidatura, bool> existeDuplicidade = x => x.CodAno == ano;
 
                         foreach (IGrouping<string, Candidatura> item in lAlunos)
                         {
@@ -168,8 +167,7 @@ namespace AlvaBex.CentralCandidaturas
 
                     foreach (int ano in lAno)//  percorre cada um dos anos curriculares e verifica se existe duplicidade
                     {
-                        Func<Candidatura, bool> existeDuplicidade = null;
-                        existeDuplicidade = x => x.CodAno == ano;
+                        Func<Candidatura, bool> existeDuplicidade = x => x.CodAno == ano;
 
                         foreach (IGrouping<string, Candidatura> item in lAlunos)
                         {
@@ -635,8 +633,8 @@ namespace AlvaBex.CentralCandidaturas
             List<EscolasPrivado_Misi> escolasPrivadas = lEscolaMisiPrivada.FindAll(x => x.Codigo.ToLower() == codigoAgrupamentoMisi.ToString().ToLower());
             if (escolasPrivadas.Count > 0)
             {
-                EscolasPrivado_Misi c0 = escolasPrivadas[0];
-                string codigoDoMunicipio = c0.Codigo.Substring(0, 4);
+                EscolasPrivado_Misi ep = escolasPrivadas[0];
+                string codigoDoMunicipio = ep.Codigo.Substring(0, 4);
 
                 if (codigoDoMunicipio == codigoMunicipio.ToString("0000"))
                     return "Escola privada do concelho";
