@@ -510,8 +510,8 @@ namespace AlvaBex.CentralMatriculas
                         bool reprovado = false;
                         if (idNivel.IsIn(9, 11))
                         {
-                            string T = DataRows.Try(foundRows.First(), InovarDal.DALENSINOBASICO.Matricula.Columns.TransitaExtenso).ToUpper();
-                            reprovado = ! T.IsIn("TRANSITA", "APROVADO", "PROGRIDE");
+                            string transitaExtenso = DataRows.Try(foundRows.First(), InovarDal.DALENSINOBASICO.Matricula.Columns.TransitaExtenso).ToUpper();
+                            reprovado = ! transitaExtenso.IsIn("TRANSITA", "APROVADO", "PROGRIDE");
                         }
                         else if (idNivel == 14)
                         {
@@ -523,10 +523,10 @@ namespace AlvaBex.CentralMatriculas
                         oDadosMatricula.abonoFamilia = DataRows.Try(foundRows.FirstOrDefault(), InovarDal.DALENSINOBASICO.Matricula.Columns.EscalaoAbonoFamilia, 0);
                         if (oDadosMatricula.abonoFamilia == 0)
                         {
-                            string s = DataRows.Try(foundRows.FirstOrDefault(), InovarDal.DALENSINOBASICO.Matricula.Columns.EscalaoAse);
-                            if (s.ToUpper().EndsWith("A"))
+                            string escalaoAse = DataRows.Try(foundRows.FirstOrDefault(), InovarDal.DALENSINOBASICO.Matricula.Columns.EscalaoAse);
+                            if (escalaoAse.ToUpper().EndsWith("A"))
                                 oDadosMatricula.abonoFamilia = 1;
-                            if (s.ToUpper().EndsWith("B"))
+                            if (escalaoAse.ToUpper().EndsWith("B"))
                                 oDadosMatricula.abonoFamilia = 2;
                         }
                         oDadosMatricula.processo = oStudent.Processo;
@@ -653,7 +653,7 @@ namespace AlvaBex.CentralMatriculas
                 {
                     listaAnosCurriculares.Add(ano);
                 }
-                var pfff = IdMatParaCandidatura.Where(i => i.Value.NumeroDeIdentificacao == nifDup && i.Value.GetCodAno().IsIn(ano));
+                var candidaturasDuplicadas = IdMatParaCandidatura.Where(i => i.Value.NumeroDeIdentificacao == nifDup && i.Value.GetCodAno().IsIn(ano));
 
             }
         }
@@ -679,7 +679,7 @@ namespace AlvaBex.CentralMatriculas
                 codigoEscola = Convert.ToInt32(dt.Rows[0][0]);
             }
 
-            var objetoEscolaAgrupamento = new EscolasAgrupamento((object)codigoEscola);
+            var objetoEscolaAgrupamento = new EscolasAgrupamento(codigoEscola);
             if (!objetoEscolaAgrupamento.IsNew)
             {
                 var objetoEscolaMISI = new Escolas_Misi(Escolas_Misi.Columns.Cod_Escola, objetoEscolaAgrupamento.CodigoEscolaMISI);
@@ -861,7 +861,7 @@ namespace AlvaBex.CentralMatriculas
             {
                 int teste = 0;
                 Int32.TryParse(cp4, out teste);
-                finalCP = teste > 0 ? cp4.ToString() : "0000";
+                finalCP = teste > 0 ? cp4 : "0000";
             }
             else
                 finalCP = "0000";
