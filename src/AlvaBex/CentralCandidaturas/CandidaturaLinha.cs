@@ -59,10 +59,10 @@ namespace AlvaBex.CentralCandidaturas {
             else return Enum.GetName(typeof(SituacaoCandidatura), _situacao);
         }
 
-        private String RetornaDescricao(int situcao) {
-            if (situcao == 1) return "Sim (anule clicando)";
-            else if (situcao == 2) return "Reclamado, cancelar";
-            else if (situcao == 0) return "Não (assinale clicando)";
+        private String RetornaDescricao(int situacao) {
+            if (situacao == 1) return "Sim (anule clicando)";
+            else if (situacao == 2) return "Reclamado, cancelar";
+            else if (situacao == 0) return "Não (assinale clicando)";
             else return "";
         }
 
