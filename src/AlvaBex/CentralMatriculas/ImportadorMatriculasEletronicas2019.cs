@@ -299,18 +299,18 @@ namespace AlvaBex.CentralMatriculas
         {
             if (String.IsNullOrEmpty(valorCSV)) valorCSV = "";
 
-            var val1 = valorCSV.Trim().ToLower();
-            if (val1 == "pai") return 1;
-            else if (val1 == "mãe" || val1.StartsWith("m")) return 2;
-            else if (val1 == "avô" || val1.StartsWith("avô")) return 3;
-            else if (val1 == "avó" || val1.StartsWith("avó")) return 4;
-            else if (val1 == "tio") return 5;
-            else if (val1 == "tia") return 6;
-            else if (val1 == "irmão") return 7;
-            else if (val1 == "irmã") return 8;
-            else if (val1 == "próprio" || val1.StartsWith("pr")) return 9;
-            else if (val1 == "tutor") return 10;
-            else if (val1 == "outro") return 11;
+            var parentesco = valorCSV.Trim().ToLower();
+            if (parentesco == "pai") return 1;
+            else if (parentesco == "mãe" || parentesco.StartsWith("m")) return 2;
+            else if (parentesco == "avô" || parentesco.StartsWith("avô")) return 3;
+            else if (parentesco == "avó" || parentesco.StartsWith("avó")) return 4;
+            else if (parentesco == "tio") return 5;
+            else if (parentesco == "tia") return 6;
+            else if (parentesco == "irmão") return 7;
+            else if (parentesco == "irmã") return 8;
+            else if (parentesco == "próprio" || parentesco.StartsWith("pr")) return 9;
+            else if (parentesco == "tutor") return 10;
+            else if (parentesco == "outro") return 11;
             else
             {
                 string utf8 = Encoding.UTF8.GetString(Encoding.Default.GetBytes(valorCSV)).Trim().ToLower();
@@ -408,22 +408,22 @@ namespace AlvaBex.CentralMatriculas
             if (isProfissional) return _idAnoProfissional; 
             int ano = 0;
 
-            int numAno5;
-            int.TryParse(descricaoAno, out numAno5);
-            if (numAno5 > 0)
+            int numAno;
+            int.TryParse(descricaoAno, out numAno);
+            if (numAno > 0)
             {
-                if (numAno5 == 1) ano = 5;
-                if (numAno5 == 2) ano = 6;
-                if (numAno5 == 3) ano = 7;
-                if (numAno5 == 4) ano = 8;
-                if (numAno5 == 5) ano = 9;
-                if (numAno5 == 6) ano = 10;
-                if (numAno5 == 7) ano = 11;
-                if (numAno5 == 8) ano = 12;
-                if (numAno5 == 9) ano = 13;
-                if (numAno5 == 10) ano = 14;
-                if (numAno5 == 11) ano = 15;
-                if (numAno5 == 12) ano = 16;
+                if (numAno == 1) ano = 5;
+                if (numAno == 2) ano = 6;
+                if (numAno == 3) ano = 7;
+                if (numAno == 4) ano = 8;
+                if (numAno == 5) ano = 9;
+                if (numAno == 6) ano = 10;
+                if (numAno == 7) ano = 11;
+                if (numAno == 8) ano = 12;
+                if (numAno == 9) ano = 13;
+                if (numAno == 10) ano = 14;
+                if (numAno == 11) ano = 15;
+                if (numAno == 12) ano = 16;
             }
 
             if ((String.IsNullOrWhiteSpace(descricaoAno) || descricaoAno.ToUpper() == "PRESC") && !renovacao)
