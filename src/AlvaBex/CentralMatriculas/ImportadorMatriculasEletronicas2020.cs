@@ -53,7 +53,7 @@ namespace AlvaBex.CentralMatriculas
             var csvData = new Dictionary<int, CSVData>();
             int colNrMatricula = -1;
             int colAnoEscolariedade = -1;
-            int colAnoEscolaAncenrior = -1;
+            int colAnoEscolaAnterior = -1;
             int colPaisEstudanteMenor = -1;
             int colEEParentesco = -1;
             int colModalidadeEnsino = -1;
@@ -78,7 +78,7 @@ namespace AlvaBex.CentralMatriculas
                     if (coluna == "Aluno.Ano escolaridade")
                         colAnoEscolariedade = i;
                     if (coluna == "Escola ano anterior")
-                        colAnoEscolaAncenrior = i;
+                        colAnoEscolaAnterior = i;
                     if (coluna == "Modalidade Ensino")
                         colModalidadeEnsino = i;
                     if (coluna == "Curso")
@@ -86,7 +86,7 @@ namespace AlvaBex.CentralMatriculas
                     if (coluna == "Aluno.DataValidade")
                         colDataValidadeIdentAluno = i;
                 }
-                int[] indexCols = { colNrMatricula, colAnoEscolariedade, colAnoEscolaAncenrior, colPaisEstudanteMenor, colEEParentesco, colModalidadeEnsino, colCursoEnsino, colDataValidadeIdentAluno };
+                int[] indexCols = { colNrMatricula, colAnoEscolariedade, colAnoEscolaAnterior, colPaisEstudanteMenor, colEEParentesco, colModalidadeEnsino, colCursoEnsino, colDataValidadeIdentAluno };
                 if (indexCols.Any(x => x < 0))
                     return csvData;
 
@@ -109,7 +109,7 @@ namespace AlvaBex.CentralMatriculas
                         var paisMenoresBool = csvLine[colPaisEstudanteMenor].ToLower() == "s" ? true : false;
                         var isProfissional = csvLine[colModalidadeEnsino].ToLower().Equals("cursos profissionais");
 
-                        var CSVData = new CSVData(nrMatriculaInt, csvLine[colAnoEscolariedade], csvLine[colAnoEscolaAncenrior], paisMenoresBool, csvLine[colEEParentesco], isProfissional, csvLine[colCursoEnsino], csvLine[colDataValidadeIdentAluno]);
+                        var CSVData = new CSVData(nrMatriculaInt, csvLine[colAnoEscolariedade], csvLine[colAnoEscolaAnterior], paisMenoresBool, csvLine[colEEParentesco], isProfissional, csvLine[colCursoEnsino], csvLine[colDataValidadeIdentAluno]);
                         csvData[nrMatriculaInt] = CSVData;
                     }
                 }
