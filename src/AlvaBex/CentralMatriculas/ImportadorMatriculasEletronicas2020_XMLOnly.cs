@@ -69,11 +69,11 @@ namespace AlvaBex.CentralMatriculas {
                     candM = new CandidaturaMatricula();
                     candM.PreLoad();
 
-                    ProxyXML2020.Escola escolaColocado = mat.Escola.FirstOrDefault(x => x.Preferencia == -1);
+                    ProxyXML2020.Escola escolaOrigem = mat.Escola.FirstOrDefault(x => x.Preferencia == -1);
 
-                    if (escolaColocado != null)
+                    if (escolaOrigem != null)
                     {
-                        Escolas_Misi escolaMisi = new Escolas_Misi(Escolas_Misi.Columns.Cod_Escola, escolaColocado.CodEscola);
+                        Escolas_Misi escolaMisi = new Escolas_Misi(Escolas_Misi.Columns.Cod_Escola, escolaOrigem.CodEscola);
 
                         if (!escolaMisi.IsNew)
                         {
@@ -82,7 +82,7 @@ namespace AlvaBex.CentralMatriculas {
                         }
                         else
                         {
-                            EscolasPrivado_Misi privadoMisi = new EscolasPrivado_Misi(EscolasPrivado_Misi.Columns.Codigo, escolaColocado.CodEscola);
+                            EscolasPrivado_Misi privadoMisi = new EscolasPrivado_Misi(EscolasPrivado_Misi.Columns.Codigo, escolaOrigem.CodEscola);
                             if (!privadoMisi.IsNew)
                             {
                                 candM.CodAgrupamentoAtual = Convert.ToInt32(privadoMisi.Codigo);
@@ -142,21 +142,21 @@ namespace AlvaBex.CentralMatriculas {
                 candM.idMatriculaDoPortal = mat.IdMatricula;
                 candM.Linhas.Clear();
 
-                ProxyXML2020.Escola escolaColocado2 = mat.Escola.FirstOrDefault(e => e.Colocado);
+                ProxyXML2020.Escola escolaColocado = mat.Escola.FirstOrDefault(e => e.Colocado);
 
-                if (escolaColocado2 == null) continue;
+                if (escolaColocado == null) continue;
 
-                if (!string.IsNullOrEmpty(escolaColocado2.AnoEscolaridade) && escolaColocado2.AnoEscolaridade.ToLower().StartsWith("t")) continue;
+                if (!string.IsNullOrEmpty(escolaColocado.AnoEscolaridade) && escolaColocado.AnoEscolaridade.ToLower().StartsWith("t")) continue;
 
                 CandidaturaEscolas ce = new CandidaturaEscolas();
-                ce.Irmaos = escolaColocado2.TemIrmaosAFrequentar.ToBoolean();
-                ce.NomeEscola = escolaColocado2.NomeEscola;
-                ce.CodigoEscola = escolaColocado2.CodEscola.ToInt32(0);
+                ce.Irmaos = escolaColocado.TemIrmaosAFrequentar.ToBoolean();
+                ce.NomeEscola = escolaColocado.NomeEscola;
+                ce.CodigoEscola = escolaColocado.CodEscola.ToInt32(0);
 
                 var ESMisi = new Escolas_Misi(Escolas_Misi.Columns.Cod_Escola, ce.CodigoEscola);
                 if (!ESMisi.IsNew) ce.Agrupamento = ESMisi.Agrup_Id;
 
-                if (escolaColocado2.FrequentaReligiaoEMoral.ToBoolean())
+                if (escolaColocado.FrequentaReligiaoEMoral.ToBoolean())
                     ce.Opcoes = "Educação Moral e Religiosa";
 
                 candM.Linhas.Add(ce);
@@ -169,8 +169,8 @@ namespace AlvaBex.CentralMatriculas {
                 IdMatParaCandidatura[mat.IdMatricula] = candM;
 
                 candM.PaisMenoresEEstudantes = StringToBool(mat.Aluno.FilhoPaisMenores);
-                bool isProfissional = IsProfissional(escolaColocado2);
-                int anoEscolariedade = RetornaAno(mat, escolaColocado2, isProfissional);
+                bool isProfissional = IsProfissional(escolaColocado);
+                int anoEscolariedade = RetornaAno(mat, escolaColocado, isProfissional);
                 if (anoEscolariedade == 0)
                 {
                     idsNaoImportados.Add(mat.IdMatricula);
@@ -192,7 +192,7 @@ namespace AlvaBex.CentralMatriculas {
 
                 candM.ParentescoEncEdu = GetParentesco(candM.ParentescoEncEdu, valorXMLParentescoEE);
 
-                candM.NomeCurso = escolaColocado2.Curso;
+                candM.NomeCurso = escolaColocado.Curso;
                 candM.DataValidadeDocIdentAluno = mat.Aluno.DataValidadeDoc;
 
             }
