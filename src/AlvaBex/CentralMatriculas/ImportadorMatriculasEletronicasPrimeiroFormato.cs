@@ -214,9 +214,9 @@ namespace AlvaBex.CentralMatriculas
                 {
                     var m = IdMatParaCandidatura[id];
 
-                    var wcSuprAntecipada = c[24] + c[25];
+                    var apelidoCompletoAlterado = c[24] + c[25];
 
-                    var renovacao = wcSuprAntecipada.Trim() != "";
+                    var renovacao = apelidoCompletoAlterado.Trim() != "";
 
 
                     var ano = c[36];
@@ -315,8 +315,8 @@ namespace AlvaBex.CentralMatriculas
             {
                 var id = Convert.ToInt32(c[0]);
                 var descricao = c[1];
-                var wcSuprAntecipada = c[24] + c[25];
-                var renovacao = wcSuprAntecipada.Trim() != "";
+                var apelidoCompletoAlterado = c[24] + c[25];
+                var renovacao = apelidoCompletoAlterado.Trim() != "";
                 var ano = RetornaAno(descricao, renovacao);
                 if (!lMatDic.ContainsKey(id))
                     lMatDic.Add(id, ano);
